@@ -1,0 +1,77 @@
+using UnityEngine;
+using UnityEngine.UI;
+using TMPro;
+
+public class StatSliderAdjustUI : MonoBehaviour
+{
+    public TextMeshProUGUI[] percentageTextObj;
+    public Slider[] SliderObj;
+    public float[] realpercentages = new float[3];
+    public bool ispublisher;
+
+    private void Awake() {
+        Invoke("delay", 0.05f);
+    }
+    /// <summary>
+    /// barvalues holds shares written by updated(), not raw slider positions, so this places those
+    /// shares on the sliders and then normalises again.
+    /// </summary>
+    public void delay() {
+        if (!ispublisher) {
+            SliderObj[0].value = CreateAGamePanelHander.me.WIPGame.barvalues[0];
+            SliderObj[1].value = CreateAGamePanelHander.me.WIPGame.barvalues[1];
+            SliderObj[2].value = CreateAGamePanelHander.me.WIPGame.barvalues[2];
+        } else {
+            SliderObj[0].value = publisherCreateAGamePanelHandler.me.WIPGame.barvalues[0];
+            SliderObj[1].value = publisherCreateAGamePanelHandler.me.WIPGame.barvalues[1];
+            SliderObj[2].value = publisherCreateAGamePanelHandler.me.WIPGame.barvalues[2];
+        }
+        
+        updated();
+    }
+    /// <summary>
+    /// Snaps each slider to two decimals and keeps it above zero, so the sum used as a divisor
+    /// below is never 0.
+    /// </summary>
+    public void updated()
+    {
+        for (int i = 0; i < SliderObj.Length; i++)
+        {
+            if (SliderObj[i].value == 0)
+            {
+                SliderObj[i].value = 0.01f;
+            }
+            else {
+                // Example: 0.456 becomes 46, then 0.46.
+                float rounding = Mathf.RoundToInt(SliderObj[i].value * 100);
+                SliderObj[i].value = rounding / 100;
+            }
+        }
+
+        // Rounding can turn a small value such as 0.004 into 0, so zero is replaced again here.
+        for (int i = 0; i < SliderObj.Length; i++) {
+            if (SliderObj[i].value == 0)
+            {
+                SliderObj[i].value = 0.01f;
+            }
+            // Each value is shown as a share of the sum: 0.2, 0.3 and 0.5 show 20 %, 30 %, 50 %.
+            // "00" pads 5 to "05". After rounding, the texts may not add up to 100.
+            percentageTextObj[i].text = Mathf.RoundToInt(SliderObj[i].value / (SliderObj[0].value + SliderObj[1].value + SliderObj[2].value) * 100).ToString("00");
+            
+            percentageTextObj[i].text += " %";
+            realpercentages[i] = (SliderObj[i].value / (SliderObj[0].value + SliderObj[1].value + SliderObj[2].value));
+        }
+        // The stored shares always add up to 1, whatever the slider positions.
+        if (!ispublisher)
+        {
+            CreateAGamePanelHander.me.WIPGame.barvalues[0] = realpercentages[0];
+            CreateAGamePanelHander.me.WIPGame.barvalues[1] = realpercentages[1];
+            CreateAGamePanelHander.me.WIPGame.barvalues[2] = realpercentages[2];
+        }
+        else {
+            publisherCreateAGamePanelHandler.me.WIPGame.barvalues[0] = realpercentages[0];
+            publisherCreateAGamePanelHandler.me.WIPGame.barvalues[1] = realpercentages[1];
+            publisherCreateAGamePanelHandler.me.WIPGame.barvalues[2] = realpercentages[2];
+        }
+    }
+}

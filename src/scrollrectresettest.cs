@@ -1,0 +1,25 @@
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
+
+public class scrollrectresettest : MonoBehaviour
+{
+	private void Start()
+	{
+		base.gameObject.GetComponent<ScrollRect>().horizontalNormalizedPosition = 1f;
+		base.gameObject.GetComponent<ScrollRect>().verticalNormalizedPosition = 1f;
+	}
+
+	/// <summary>
+	/// Repeats the Start reset on every enable; 1,1 is the top-right scroll corner.
+	/// </summary>
+	private void OnEnable()
+	{
+		base.gameObject.GetComponent<ScrollRect>().horizontalNormalizedPosition = 1f;
+		base.gameObject.GetComponent<ScrollRect>().verticalNormalizedPosition = 1f;
+	}
+
+	private void Update()
+	{
+	}
+}

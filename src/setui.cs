@@ -1,0 +1,26 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class setui : MonoBehaviour
+{
+	/// <summary>
+	/// Applies the stored uiscale after 0.35 seconds; without the key the scaler keeps its own
+	/// match.
+	/// </summary>
+	public void setwait()
+	{
+		base.Invoke("set", 0.35f);
+	}
+
+	public void set()
+	{
+		print(PlayerPrefs.GetFloat("uiscale"));
+		bool flag = PlayerPrefs.HasKey("uiscale");
+		if (flag)
+		{
+			this.can2.matchWidthOrHeight = PlayerPrefs.GetFloat("uiscale");
+		}
+	}
+
+	public CanvasScaler can2;
+}
