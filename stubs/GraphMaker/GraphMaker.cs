@@ -1,0 +1,59 @@
+// Stand-in for Graph Maker (WMG_*): holds series and axis labels; draws nothing. Refresh fits the y axis to the line series when asked.
+using System.Collections.Generic;
+using UnityEngine;
+
+public class WMG_List<T> : List<T>
+{
+	public void SetList(IEnumerable<T> values)
+	{
+		List<T> copy = new List<T>(values);
+		Clear();
+		AddRange(copy);
+	}
+}
+
+public class WMG_Axis
+{
+	public int AxisNumTicks = 5;
+	public WMG_List<string> axisLabels = new WMG_List<string>();
+	public bool MinAutoGrow, MinAutoShrink, MaxAutoGrow, MaxAutoShrink, SetLabelsUsingMaxMin;
+	public float AxisMinValue, AxisMaxValue;
+}
+
+public class WMG_Series : MonoBehaviour
+{
+	public WMG_List<Vector2> pointValues = new WMG_List<Vector2>();
+	public string seriesName;
+}
+
+public class WMG_Axis_Graph : MonoBehaviour
+{
+	public WMG_Axis xAxis = new WMG_Axis(), yAxis = new WMG_Axis();
+	// The graph's series; the scene builder fills it.
+	public List<WMG_Series> lineSeries = new List<WMG_Series>();
+
+	public void Init() { }
+
+	// With auto growth and SetLabelsUsingMaxMin, the y axis spans the series' values and gets
+	// AxisNumTicks evenly spaced labels, numbers in the current culture ("#,0.##").
+	public void Refresh()
+	{
+		if (!yAxis.SetLabelsUsingMaxMin || !(yAxis.MinAutoGrow || yAxis.MinAutoShrink || yAxis.MaxAutoGrow || yAxis.MaxAutoShrink)) return;
+		bool any = false;
+		float min = 0f, max = 0f;
+		foreach (WMG_Series s in lineSeries)
+			foreach (Vector2 p in s.pointValues)
+			{
+				if (!any || p.y < min) min = p.y;
+				if (!any || p.y > max) max = p.y;
+				any = true;
+			}
+		if (!any) return;
+		yAxis.AxisMinValue = min;
+		yAxis.AxisMaxValue = max;
+		yAxis.axisLabels.Clear();
+		int n = yAxis.AxisNumTicks;
+		for (int i = 0; i < n; i++)
+			yAxis.axisLabels.Add((n > 1 ? min + (max - min) * i / (n - 1) : min).ToString("#,0.##"));
+	}
+}
