@@ -115,6 +115,9 @@ public class _main : MonoBehaviour
 	
 	public List<float> me1 = new List<float>();
 	
+	public enum Gamestatus { indevelopment, pending, released = 2, shutdown }
+	public enum Revtype { hardware = 1, games = 2, prize = 5 }
+
 	public static void reset()
 	{
 		instance = null;
@@ -153,10 +156,12 @@ public class _main : MonoBehaviour
 
 
 	public void expense(float num){
+		money -= num;
 		}
 	public void revenue(float num){
 		}
 	public void expenseothertype(float num,int type){
+		money -= num;
 		// Quarter index: day 0 to 335 is quarter 0, day 336 starts quarter 1. The list for that
 		// quarter must already have an entry or the index throws; new games add only quarter 0.
 		int q = Mathf.FloorToInt(vars().day / 336);
@@ -193,8 +198,8 @@ public class _main : MonoBehaviour
 			} //end type
 		}
 	/// <summary>
-	/// Investors take their summed percentage first, booked as expense type 9, and only the rest
-	/// reaches money and the revenue lists. Example: investors at 10 and 15 percent on 200 book 50
+	/// Investors take their summed percentage, booked as expense type 9, and only the rest stays in
+	/// money and reaches the revenue lists. Example: investors at 10 and 15 percent on 200 book 50
 	/// as expense and add 150.
 	/// </summary>
 	public void revenueothertype(float num,int type){
@@ -202,9 +207,9 @@ public class _main : MonoBehaviour
 		for (int i = 0; i < instance.investorpercentage.Count; i++) {
 			added += instance.investorpercentage[i];
 			}
+        instance.money = instance.money + num;
 			instance.expenseothertype (num * (added/100),9);
 			num *= (100-added)/100;
-        instance.money = instance.money + num;
         int q = Mathf.FloorToInt(vars().day / 336);
 
         switch (type)
@@ -238,10 +243,11 @@ public class _main : MonoBehaviour
 
     }
     /// <summary>
-    /// Books revenue only; money and investor shares are untouched, unlike the two-argument
+    /// Books revenue and adds it to money, with no investor share, unlike the two-argument
     /// overload.
     /// </summary>
     public void revenueothertype(float num,int type,bool other){
+		money += num;
 		int q = Mathf.FloorToInt(vars().day / 336);
 		switch (type) {
 		case 1:
