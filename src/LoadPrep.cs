@@ -148,6 +148,26 @@ public class FirstTimePrep
 		
 		//only one PR service to start out with
 		globs.PRServices.Add (new PRService ());
+
+		// The hardware market: 42 platforms, each row name, start and end day, tech level, price
+		// range, rating, 4 price sensitivities and 50 yearly market sizes.
+		string[,] hw = CSV.LoadCsv ("hardware", 0);
+		for (int i = 0; i < hw.GetLength(0); i++){
+			Project p = new Project ();
+			p.type = 2;
+			p.releasestatus = 2;
+			p.name = hw [i, 0];
+			p.startDate = int.Parse (hw [i, 1]);
+			p.endDate = int.Parse (hw [i, 2]);
+			p.TechLevel = int.Parse (hw [i, 3]);
+			p.priceRange = int.Parse (hw [i, 4]);
+			p.esrbRating = int.Parse (hw [i, 5]);
+			for (int k = 0; k < 4; k++)
+				p.priceSensitivity [k] = float.Parse (hw [i, 6 + k]);
+			for (int k = 0; k < 50; k++)
+				p.salesdata [k] = float.Parse (hw [i, 10 + k]);
+			globs.completedHardware.Add (p);
+		}
 		}
 	
 	}
