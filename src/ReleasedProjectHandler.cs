@@ -26,6 +26,12 @@ public class ReleasedProjectHandler : MonoBehaviour
 
 	private static int[] techreqs = new int[10] { 20, 50, 80, 130, 170, 235, 300, 400, 600, 850 };
 
+	void Start()
+	{
+		me = this;
+		CheckonLoad();
+	}
+
 	/// <summary>
 	/// The onlyonce guard stops a second call from adding the same projects to pending and released
 	/// again. Status 1 means pending and 2 means released; any other status is left out of both
@@ -510,7 +516,7 @@ public class ReleasedProjectHandler : MonoBehaviour
 				}
 				break;
 			case 2:
-				if (flag2 && t.generatedPoints[0] >= ReleasedProjectHandler.techreqs[t.TechLevel - 1])
+				if (flag2 && t.generatedPoints[0] >= ReleasedProjectHandler.techreqs[Mathf.Max(0, t.TechLevel - 1)])
 				{
 					t.reviewtext[UnityEngine.Random.Range(0, 6)] = "revgoodtech";
 				}
