@@ -376,8 +376,7 @@ public class ReleaseGamePanelManager : MonoBehaviour
                         }
                     }
 
-                    // Both branches do the same thing, so releasing is never blocked by cash here,
-                    // and mode 0 never writes costtext.
+                    // Both branches do the same thing, so releasing is never blocked by cash here.
                     if (costsetter <= globs.money)
                     {
                         buttonobj.interactable = true;
@@ -388,6 +387,7 @@ public class ReleaseGamePanelManager : MonoBehaviour
                         buttonobj.interactable = true;
                         buttontext.text = I2.Loc.LocalizationManager.GetTermTranslation("Release Game");
                     }
+                    costtext.text = I2.Loc.LocalizationManager.GetTermTranslation("Cost") + ": " + costsetter.ToString("N0") + "K";
 
                     break;
 
@@ -505,9 +505,9 @@ public class ReleaseGamePanelManager : MonoBehaviour
     /// </summary>
     public void ReleaseGame()
     {
-        // Always charges from this table, even in the hardware and online modes whose label uses
+        // Charges from the same table as the label: games this one, hardware and online modes
         // globs.hardwareCost.
-        int[] adcost = new int[] { 15, 50, 100, 100, 500, 1000 };
+        float[] adcost = panelnum == 0 ? new float[] { 15, 50, 100, 100, 500, 1000 } : globs.hardwareCost;
         float costsetter = 0.0f;
 
         switch (panelnum)

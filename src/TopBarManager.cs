@@ -224,6 +224,14 @@ public class TopBarManager : MonoBehaviour
 	}
 
 	/// <summary>
+	/// The menu's save button: a manual save into a new slot.
+	/// </summary>
+	public void savegame()
+	{
+		_SaveManager._Save(false);
+	}
+
+	/// <summary>
 	/// Yearly raise for every employee except index 0, capped at 15000. With researchstatus[3] set
 	/// the raise is 1.75%, otherwise 3.5%. For example, 1000 becomes 1035.
 	/// </summary>

@@ -238,8 +238,7 @@ public class TrainPanelHandler : MonoBehaviour
 	public void ConfirmCertify(int num)//stat0 = dev,  stat1 = quality, stat2 = design, stat3 = speed
 	{
 		print("t2 " + traintype);
-		// The num argument is replaced by the stat chosen in Certify. TrainTime is indexed by that
-		// stat, not by certifytime.
+		// The num argument is replaced by the stat chosen in Certify; the time away is certifytime.
 		num = traintype;
 		globs.expenseothertype(certifycost, 2);
 		int empspot = 0;
@@ -252,7 +251,7 @@ public class TrainPanelHandler : MonoBehaviour
 			}
 		}
 		globs.EmployeeData[empspot].isaway = true;
-		globs.EmployeeData[empspot].awayuntil = Mathf.RoundToInt(globs.day + (TrainTime[num]));
+		globs.EmployeeData[empspot].awayuntil = globs.day + certifytime;
 		globs.EmployeeData[empspot].certifiying = true;
 		globs.EmployeeData[empspot].startaway = globs.day;
 		print("cert num is " + num);

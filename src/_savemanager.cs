@@ -465,7 +465,7 @@ public class _SaveManager : MonoBehaviour {
 		// This branch reads through the static reader without calling prereadcheck, so a reader
 		// must already be open on this slot. The same goes for the quartexp and prservices reads
 		// below, which also have no TagExists guard.
-		if(ES2.Exists(saveslot+"genreused"))
+		if(reader.TagExists(saveslot+"genreused"))
 		{
 				returnvalue.genresused = reader.ReadList<int>(saveslot+"genreused");
 			returnvalue.whengenreused = reader.ReadList<int>(saveslot+"whengenreused");
@@ -474,7 +474,7 @@ public class _SaveManager : MonoBehaviour {
 
 
 		//investor ofers
-		if(ES2.Exists(saveslot+"investorofferpercent"))
+		if(reader.TagExists(saveslot+"investorofferpercent"))
 		{
 			returnvalue.investoroffercash = new List<float>(LoadFloatArray("investoroffercash"));
 			returnvalue.investorofferends = new List<int>(LoadIntArray ("investorofferends"));
@@ -483,13 +483,13 @@ public class _SaveManager : MonoBehaviour {
 		}
 
 
-		if(ES2.Exists(saveslot+"InvestorPercentage"))
+		if(reader.TagExists(saveslot+"InvestorPercentage"))
 		{
 			returnvalue.investorpercentage = new List<float>(LoadFloatArray("InvestorPercentage"));
 			returnvalue.investorname = new List<string>(LoadStringArray("InvestorName"));
 		}
 
-		if(ES2.Exists(saveslot+"InvestorPercentage"))
+		if(reader.TagExists(saveslot+"InvestorPercentage"))
 		{
 			returnvalue.investorpercentage = new List<float>(LoadFloatArray("InvestorPercentage"));
 			returnvalue.investorname = new List<string>(LoadStringArray("InvestorName"));

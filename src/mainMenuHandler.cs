@@ -9,12 +9,14 @@ public class mainMenuHandler : MonoBehaviour {
 	public SettingsManager settings;
 
 	/// <summary>
-	/// Each time the menu is enabled, saved games and settings load, then _main is reset.
+	/// Each time the menu is enabled, it signs in to the online service, saved games and settings
+	/// load, then _main is reset.
 	/// </summary>
 	void OnEnable()
 	{
 		me = this;
         Application.targetFrameRate = 60;
+        _OnlineHandler.enableOnline();
         SavedGamesManager.loaddata();
 		settings.loadSettings ();
 		_main.reset ();

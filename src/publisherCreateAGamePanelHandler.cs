@@ -1,0 +1,21 @@
+using UnityEngine;
+
+/// <summary>
+/// The publisher's create-a-game panel: a fresh publisher-backed WIPGame each time it opens. The
+/// publisher asks for an average review of 5, tech level 1, or charges 100K.
+/// </summary>
+public class publisherCreateAGamePanelHandler : MonoBehaviour {
+
+	public static publisherCreateAGamePanelHandler me;
+	public Project WIPGame;
+
+	void OnEnable()
+	{
+		me = this;
+		WIPGame = new Project ();
+		WIPGame.isBackedByPublisher = true;
+		WIPGame.publisherMinRating = 5f;
+		WIPGame.publisherRequiredPrice = 1;
+		WIPGame.publisherPenalty = 100f;
+	}
+}
