@@ -462,9 +462,9 @@ public class _SaveManager : MonoBehaviour {
 	{
 		_main returnvalue = new _main();
 		
-		// This branch reads through the static reader without calling prereadcheck, so a reader
-		// must already be open on this slot. The same goes for the quartexp and prservices reads
-		// below, which also have no TagExists guard.
+		// The quartexp and prservices reads below read through the static reader with no
+		// TagExists guard.
+		prereadcheck();
 		if(reader.TagExists(saveslot+"genreused"))
 		{
 				returnvalue.genresused = reader.ReadList<int>(saveslot+"genreused");

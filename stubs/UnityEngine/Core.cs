@@ -81,7 +81,7 @@ namespace UnityEngine
 		static object Map(object v, Dictionary<Object, Object> map)
 		{
 			if (v is Object o) return map.TryGetValue(o, out Object n) ? n : v;
-			if (v is Events.UnityEventBase e) return e.Copy();
+			if (v is Events.UnityEventBase e) return e.Copy(x => Map(x, map));
 			if (v is Array a)
 			{
 				var b = (Array)a.Clone();

@@ -303,10 +303,24 @@ namespace UnityEngine.Events
 	public abstract class UnityEventBase
 	{
 		internal List<Delegate> calls = new List<Delegate>();
-		internal UnityEventBase Copy()
+		// A clone's listeners call the clone: a target (or a closure's captured object) inside the
+		// copied hierarchy is swapped for its copy, as Unity does with a prefab's persistent calls.
+		internal UnityEventBase Copy(Func<object, object> map)
 		{
 			var e = (UnityEventBase)MemberwiseClone();
-			e.calls = new List<Delegate>(calls);
+			e.calls = new List<Delegate>();
+			foreach (Delegate d in calls)
+			{
+				object t = d.Target;
+				if (t != null && !(t is Object) && t.GetType().IsDefined(typeof(System.Runtime.CompilerServices.CompilerGeneratedAttribute), false))
+				{
+					t = typeof(object).GetMethod("MemberwiseClone", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(t, null);
+					foreach (var f in t.GetType().GetFields())
+						if (f.GetValue(t) is Object) f.SetValue(t, map(f.GetValue(t)));
+				}
+				else if (t is Object) t = map(t);
+				e.calls.Add(t == d.Target ? d : Delegate.CreateDelegate(d.GetType(), t, d.Method));
+			}
 			return e;
 		}
 		public void RemoveAllListeners() => calls.Clear();
