@@ -1,6 +1,5 @@
 // Stand-in for I2 Localization (I2.Loc): terms from the Resources TextAsset "I2Languages" (CSV: Key, then one "Name [code]" column per language).
 using System.Collections.Generic;
-using System.Text;
 using UnityEngine;
 
 namespace I2.Loc
@@ -21,35 +20,12 @@ namespace I2.Loc
 				if (rows[i].Count > 1 && rows[i][1] != "") terms[rows[i][0]] = rows[i][1];
 		}
 
-		// Rows of fields; a quoted field may hold commas, line breaks and "" for a quote.
+		// Rows of fields, one a line, split by the CSVFile stand-in's parser; blank lines left out.
 		static List<List<string>> Parse(string text)
 		{
 			var rows = new List<List<string>>();
-			var row = new List<string>();
-			var f = new StringBuilder();
-			bool quoted = false;
-			for (int i = 0; i < text.Length; i++)
-			{
-				char c = text[i];
-				if (quoted)
-				{
-					if (c != '"') f.Append(c);
-					else if (i + 1 < text.Length && text[i + 1] == '"') { f.Append('"'); i++; }
-					else quoted = false;
-				}
-				else if (c == '"') quoted = true;
-				else if (c == ',') { row.Add(f.ToString()); f.Clear(); }
-				else if (c == '\n' || c == '\r')
-				{
-					if (c == '\r' && i + 1 < text.Length && text[i + 1] == '\n') i++;
-					row.Add(f.ToString()); f.Clear();
-					if (row.Count > 1 || row[0] != "") rows.Add(row);
-					row = new List<string>();
-				}
-				else f.Append(c);
-			}
-			row.Add(f.ToString());
-			if (row.Count > 1 || row[0] != "") rows.Add(row);
+			foreach (string line in text.Split('\n'))
+				if (line.Trim().Length > 0) rows.Add(new List<string>(CSVFile.LineParser.Split(line.TrimEnd('\r'))));
 			return rows;
 		}
 
