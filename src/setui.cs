@@ -12,6 +12,15 @@ public class setui : MonoBehaviour
 		base.Invoke("set", 0.35f);
 	}
 
+	/// <summary>
+	/// The UI scale slider: keeps its value as "uiscale" and applies it.
+	/// </summary>
+	public void store(float v)
+	{
+		PlayerPrefs.SetFloat("uiscale", v);
+		setwait();
+	}
+
 	public void set()
 	{
 		print(PlayerPrefs.GetFloat("uiscale"));
