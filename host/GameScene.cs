@@ -21,7 +21,7 @@ public static class GameScene
 		canvas.AddComponent<staticglobs>();
 		GameSceneOffice.Build(canvas);
 		GameObject sys = Ui.Obj(canvas, "Systems");
-		ReleasedProjectHandler rph = sys.AddComponent<ReleasedProjectHandler>();
+		sys.AddComponent<ReleasedProjectHandler>();
 		sys.AddComponent<SaleBoxManager>();
 		sys.AddComponent<fanManager>();
 		reloadScene rs = sys.AddComponent<reloadScene>();
@@ -93,7 +93,7 @@ public static class GameScene
 		for (int t = 0; t < 3; t++)
 		{
 			mpp.Teams[t] = Ui.Add<TeamButtonHolder>(Body(projects), "Team" + (t + 1));
-			Ui.Label(mpp.Teams[t].gameObject, "Name", I2.Loc.LocalizationManager.GetTermTranslation("Team " + (t + 1)));
+			Ui.Label(mpp.Teams[t].gameObject, "Name", "Team " + (t + 1));
 			mpp.Teams[t].projectButtons = new GameObject[3];
 			for (int s = 0; s < 3; s++)
 			{

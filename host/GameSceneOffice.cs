@@ -180,7 +180,7 @@ public static class GameSceneOffice
 		e.teamSelectButtons = new Button[3];
 		for (int t = 0; t < 3; t++)
 		{
-			e.teamSelectButtons[t] = Row(row, "Team" + (t + 1), e, t);
+			e.teamSelectButtons[t] = Ui.Button(row, "Team" + (t + 1), Team(e, t), "Team " + (t + 1));
 		}
 		e.badgesGameObject = Ui.Obj(row, "Badges");
 		e.badges = new Image[8];
@@ -189,20 +189,19 @@ public static class GameSceneOffice
 		{
 			e.badges[i] = Ui.Add<Image>(e.badgesGameObject, badges[i]);
 		}
-		e.primaryButton = Row(row, "Fire", e, -1);
+		e.primaryButton = Ui.Button(row, "Fire", e.firstPress);
 		e.buttontext = Txt(e.primaryButton);
 		e.ConfirmCancel = Ui.Obj(row, "FireConfirm", false);
-		Row(e.ConfirmCancel, "Confirm", e, -2);
-		Row(e.ConfirmCancel, "Cancel", e, -3);
+		Ui.Button(e.ConfirmCancel, "Confirm", e.confirm, "Confirm");
+		Ui.Button(e.ConfirmCancel, "Cancel", e.Cancel, "Cancel");
 		e.trainButtonArea = Ui.Obj(row, "TrainArea");
-		Row(Ui.Obj(e.trainButtonArea, "Box"), "Train", e, -4);
+		Ui.Button(Ui.Obj(e.trainButtonArea, "Box"), "Train", e.train, "Train");
 	}
 
-	// A row button: the listener's target is the row's handler, which a copy of the row remaps.
-	static Button Row(GameObject parent, string name, EmployeeGeneralTemplateHandler e, int team)
+	// The row's listeners hold only its handler (and the team), so that a copy of the row calls its own.
+	static UnityAction Team(EmployeeGeneralTemplateHandler e, int team)
 	{
-		UnityAction a = team == -1 ? e.firstPress : team == -2 ? e.confirm : team == -3 ? e.Cancel : team == -4 ? e.train : (UnityAction)(() => e.ChangeTeam(team));
-		return Ui.Button(parent, name, a, team >= 0 ? "Team " + (team + 1) : name);
+		return () => e.ChangeTeam(team);
 	}
 
 	static ManageEmployeeHandler List(GameObject w, string name, TextMeshProUGUI header)

@@ -15,7 +15,8 @@ public static class MainMenuScene
 		GameObject canvas = Ui.Obj(null, "Canvas");
 		CanvasScaler scaler = canvas.AddComponent<CanvasScaler>();
 		canvas.AddComponent<staticglobs>();
-		canvas.AddComponent<setui>().can2 = scaler;
+		setui ui = canvas.AddComponent<setui>();
+		ui.can2 = scaler;
 		canvas.AddComponent<screenrespromptandroid>();
 		mainMenuHandler mmh = canvas.AddComponent<mainMenuHandler>();
 		MainMenuPanelManager mpm = canvas.AddComponent<MainMenuPanelManager>();
@@ -68,14 +69,14 @@ public static class MainMenuScene
 		Ui.Button(lg.deletepanel, "No", del.cancel, "No");
 		Ui.Button(lg.deletepanel, "Close", () => mpm.cancelDelete(lg.deletepanel), "Close (back to menu)");
 
-		BuildSettings(settings, prefabs, mmh, scaler);
+		BuildSettings(settings, prefabs, mmh, ui);
 		foreach (GameObject p in new[] { newGame, load, settings })
 		{
 			Ui.Button(p, "Back", () => mmh.gotopanel(0), "Back");
 		}
 	}
 
-	static void BuildSettings(GameObject settings, GameObject prefabs, mainMenuHandler mmh, CanvasScaler scaler)
+	static void BuildSettings(GameObject settings, GameObject prefabs, mainMenuHandler mmh, setui ui)
 	{
 		SettingsManager sm = settings.AddComponent<SettingsManager>();
 		mmh.settings = sm;
@@ -103,7 +104,7 @@ public static class MainMenuScene
 		GameObject audio = Ui.Obj(options, "Sound");
 		sm.mv = Ui.Slider(audio, "Music", 0, 20, true, v => sm.sliderupdate());
 		sm.ev = Ui.Slider(audio, "Effects", 0, 20, true, v => sm.sliderupdate());
-		Ui.Slider(options, "UIScale", 0, 1, false, v => scaler.matchWidthOrHeight = v);
+		Ui.Slider(options, "UIScale", 0, 1, false, ui.store);
 		GameObject resetConfirm = Ui.Obj(settings, "ResetConfirm", false);
 		Change(options, "ResetPrefs", "Reset all settings", resetConfirm, options);
 

@@ -239,6 +239,21 @@ public class Session
 		{
 			sb.Append(" input=\"" + f.text + "\"");
 		}
+		// Charts are drawn by Graph Maker; the player reads their axes and series as text.
+		WMG_Axis_Graph g = go.GetComponent<WMG_Axis_Graph>();
+		if (g != null)
+		{
+			sb.Append(" x=[" + string.Join(" | ", g.xAxis.axisLabels) + "] y=[" + string.Join(" | ", g.yAxis.axisLabels) + "]");
+		}
+		WMG_Series ser = go.GetComponent<WMG_Series>();
+		if (ser != null)
+		{
+			sb.Append(" series \"" + ser.seriesName + "\":");
+			foreach (Vector2 v in ser.pointValues)
+			{
+				sb.Append(" " + F(v.y));
+			}
+		}
 		sb.Append('\n');
 		for (int i = 0; i < go.transform.childCount; i++)
 		{
