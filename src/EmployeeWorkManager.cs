@@ -28,7 +28,11 @@ public class EmployeeWorkManager : MonoBehaviour
 		for (int i = 0; i < avs.Length; i++)
 		{
 			if (!used[i])
+			{
+				// As when an employee is fired: an empty chair's avatar is not rebuilt by fix().
+				avs[i].oneanddone = false;
 				avs[i].disable();
+			}
 		}
 	}
 
