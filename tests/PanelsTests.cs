@@ -1,0 +1,237 @@
+using System.Text.RegularExpressions;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// Issue 5's panels played through the host: stat shares, sequel list, about panel, the three
+/// releases and their reviews, a tech level 0 game, a certification.
+/// </summary>
+public class PanelsTests
+{
+	Play p;
+	// Everything the commands printed: the engine logs the game's exceptions there while a command runs.
+	string log = "";
+
+	string Do(string c)
+	{
+		string s = p.Do(c);
+		log += s;
+		return s;
+	}
+
+	_main NewCompany()
+	{
+		p = new Play();
+		Do("click Canvas/Main/Buttons/NewGame");
+		Do("set Canvas/NewGame/PlayerName Ann");
+		Do("set Canvas/NewGame/StudioName Acme");
+		Do("click Canvas/NewGame/Start");
+		return _main.vars();
+	}
+
+	void NoException()
+	{
+		Assert.DoesNotContain("Exception", log + p.errors);
+	}
+
+	// A project as a save holds it (nothing in the game sets these yet): a genre, a theme, a
+	// platform of tech level 0 or 1 and an engine the company owns; two days long.
+	static Project Proj(_main g, string name, int type, int tech)
+	{
+		if (g.completedGameEngines.Count == 0)
+			g.completedGameEngines.Add(new Project { name = "Engine", type = 1, TechLevel = 1, releasestatus = 2 });
+		return new Project { name = name, type = type, TechLevel = tech, genres = new[] { 1, -1 }, themes = new[] { 2, -1 },
+			platforms = new[] { g.completedHardware.FindIndex(h => h.TechLevel <= 1), -1, -1 }, barvalues = new[] { .3f, .3f, .4f }, endDate = 2 };
+	}
+
+	// Team 1 makes the project; days pass until it is finished and the release window opens on it.
+	void PlayUntilRelease(Project pr)
+	{
+		ProjectManager.me.team1Queue.Enqueue(pr);
+		Do("click Canvas/TopBar/Speed/Fast");
+		for (int i = 0; i < 40 && !Ui.Find("Canvas/Release").activeSelf; i++)
+			Do("wait 0.5");
+		Do("click Canvas/TopBar/Speed/Pause");
+		Assert.Same(pr, ProjectManager.me.releasepanel.WIPGame);
+	}
+
+	// Presses release; the money falls by the cost the panel showed, which is returned.
+	int Release(_main g, string term)
+	{
+		Match m = Regex.Match(Do("show Canvas/Release/Body/Panel/Cost"), term + ": (\\d+)K");
+		Assert.True(m.Success, term);
+		int shown = int.Parse(m.Groups[1].Value);
+		float before = g.money;
+		Do("click Canvas/Release/Body/Panel/Actions/Release");
+		Assert.InRange(before - g.money, shown - 0.5f, shown + 0.5f);
+		return shown;
+	}
+
+	// The review window shows the project's six scores; then the player closes it.
+	void Reviewed(Project pr)
+	{
+		string s = Do("show Canvas/Review");
+		for (int i = 0; i < 6; i++)
+		{
+			Assert.NotNull(pr.reviewtext[i]);
+			Assert.Contains("Critic" + (i + 1) + "/Score \"Score: " + pr.reviewScores[i].ToString("N1") + "/10\"", s);
+		}
+		Do("click Canvas/Review/Body/Close");
+	}
+
+	[Fact]
+	public void ShareSlidersSumToOneAndShowPercentages()
+	{
+		NewCompany();
+		foreach (string w in new[] { "CreateGame", "PublisherGame" })
+		{
+			Do("click Canvas/Nav/NewProject");
+			Do("click Canvas/NewProject/Body/" + (w == "CreateGame" ? "OwnGame" : "PublisherDeal"));
+			Do("wait 0.2");
+			string st = "Canvas/" + w + "/Body/Stats/";
+			Do("set " + st + "Logic 0.2");
+			Do("set " + st + "Graphics 0.3");
+			// Zero is lifted to 0.01, so the shares are 0.2, 0.3 and 0.01 of 0.51.
+			Do("set " + st + "Sound 0");
+			string s = Do("show " + st.TrimEnd('/'));
+			Assert.Contains("Logic/Percent \"39 %\"", s);
+			Assert.Contains("Graphics/Percent \"59 %\"", s);
+			Assert.Contains("Sound/Percent \"02 %\"", s);
+			Project wip = w == "CreateGame" ? CreateAGamePanelHander.me.WIPGame : publisherCreateAGamePanelHandler.me.WIPGame;
+			Assert.Equal(1f, wip.barvalues[0] + wip.barvalues[1] + wip.barvalues[2], 4);
+			Assert.Equal(0.01f / 0.51f, wip.barvalues[2], 4);
+			Assert.Equal(w == "PublisherGame", wip.isBackedByPublisher);
+			Do("click Canvas/" + w + "/Body/Close");
+		}
+		NoException();
+	}
+
+	[Fact]
+	public void SequelListShowsReleasedGamesNewestFirst()
+	{
+		_main g = NewCompany();
+		g.completedVideoGames.Add(new Project { name = "Old", releasestatus = 2, reviewScores = new float[] { 5, 6, 7, 5, 6, 7 } });
+		g.completedVideoGames.Add(new Project { name = "New", releasestatus = 2, reviewScores = new float[] { 9, 9, 9, 9, 9, 8.4f } });
+		string s = "";
+		// The list gains one row each time it opens (the first commit's way).
+		for (int i = 0; i < 2; i++)
+		{
+			Do("click Canvas/Nav/NewProject");
+			Do("click Canvas/NewProject/Body/Sequel");
+			s = Do("show Canvas/Sequel/Body/List");
+			Do("click Canvas/Sequel/Body/Close");
+		}
+		Assert.Contains("List/Prequel(Clone)/Name \"New\"", s);
+		Assert.Contains("List/Prequel(Clone)/Score \"Average Score: 8.9\"", s);
+		Assert.Contains("List/Prequel(Clone)#2/Name \"Old\"", s);
+		Assert.Contains("List/Prequel(Clone)#2/Score \"Average Score: 6.0\"", s);
+		NoException();
+	}
+
+	[Fact]
+	public void AboutPanelShowsCurrentAndQueuedProjects()
+	{
+		_main g = NewCompany();
+		Do("click Canvas/TopBar/Speed/Pause");
+		Project cur = Proj(g, "Alpha", 0, 1), next = Proj(g, "Beta", 0, 1);
+		cur.generatedPoints = new[] { 1234, 5, 6, 7 };
+		next.barvalues = new[] { .2f, .3f, .5f };
+		next.endDate = 300;
+		ProjectManager.me.team1Queue.Enqueue(cur);
+		ProjectManager.me.team1Queue.Enqueue(next);
+		// Opening the projects window lets team 1 take Alpha; Beta stays queued.
+		Do("click Canvas/Nav/Projects");
+		Do("click Canvas/Projects/Body/Team1/Current");
+		string a = Do("show Canvas/About/Body/Info");
+		Assert.Contains("Info/Name \"Alpha\"", a);
+		Assert.Contains("Info/Genres \"" + staticglobs.genres[1] + "\"", a);
+		Assert.Contains("Info/Themes \"" + staticglobs.themes[2] + "\"", a);
+		Assert.Contains("Points/Tech \"1,234\"", a);
+		Assert.Contains("Points/Sound \"7\"", a);
+		Assert.Contains("Shares/Sound slider=0.4", a);
+		Assert.Contains("Sound/Percent \"40%\"", a);
+		Do("click Canvas/About/Body/Back");
+		Do("click Canvas/Projects/Body/Team1/Next");
+		a = Do("show Canvas/About/Body/Info");
+		Assert.Contains("Info/Name \"Beta (Queued)\"", a);
+		Assert.Contains("Info/Dates \"1/1/1 - 11/21/1\"", a);
+		Assert.Contains("Logic/Percent \"20%\"", a);
+		NoException();
+	}
+
+	[Fact]
+	public void GameHardwareAndOnlineReleasesChargeTheShownCost()
+	{
+		_main g = NewCompany();
+		g.money = 2000;
+		Project game = Proj(g, "Quest", 0, 1), hw = Proj(g, "Box", 2, 1), mmo = Proj(g, "World", 3, 1);
+		// Nothing sets the ad sliders yet. A game pays 33 + 50 from its table; hardware and online
+		// games 30 + 150 from globs.hardwareCost (the game table would give 65).
+		game.adsliders = new[] { 2, 1, 0 };
+		hw.adsliders = new[] { 1, 1, 0 };
+		mmo.adsliders = new[] { 1, 1, 0 };
+		PlayUntilRelease(game);
+		Assert.Equal(83, Release(g, "Cost"));
+		Assert.Equal(2, game.releasestatus);
+		Reviewed(game);
+		PlayUntilRelease(hw);
+		Assert.Equal(180, Release(g, "Monthly Cost"));
+		Assert.Equal(2, hw.releasestatus);
+		Assert.False(Ui.Find("Canvas/Release").activeSelf);
+		PlayUntilRelease(mmo);
+		Assert.Equal(180, Release(g, "Monthly Cost"));
+		Reviewed(mmo);
+		Assert.Contains(mmo, ProjectManager.me.ActiveMMO);
+		// No window reopens a released online game yet: open the release window as a scene would.
+		Ui.Find("Canvas/Release").SetActive(true);
+		Assert.Contains("Shut Down Game", Do("show Canvas/Release/Body/Panel/Actions"));
+		float money = g.money;
+		Do("click Canvas/Release/Body/Panel/Actions/Release");
+		Assert.Equal(3, mmo.releasestatus);
+		Assert.Equal(money, g.money);
+		NoException();
+	}
+
+	[Fact]
+	public void TechLevelZeroGameScores()
+	{
+		_main g = NewCompany();
+		Project t0 = Proj(g, "Tiny", 0, 0);
+		PlayUntilRelease(t0);
+		Do("click Canvas/Release/Body/Panel/Actions/Release");
+		Reviewed(t0);
+		NoException();
+		// The fault sat in one flavour roll in five per review: score it more times to reach it.
+		for (int i = 0; i < 30; i++)
+			ReleasedProjectHandler.reviewGame(t0);
+	}
+
+	[Fact]
+	public void CertificationKeepsTheEmployeeAwayTheDaysShown()
+	{
+		_main g = NewCompany();
+		g.money = 500;
+		Do("click Canvas/TopBar/Speed/Pause");
+		Do("click Canvas/Manage/Employees");
+		Do("click Canvas/Employees/All/List/Row(Clone)/TrainArea/Box/Train");
+		// Stat 3 (online) was out of range of the time table.
+		Do("click Canvas/Employees/Train/Panel/CertifyOnline");
+		Match m = Regex.Match(Do("show Canvas/Employees/Certify/Panel/Attempt"), "(\\d+) Days - \\$(\\d+)K");
+		Assert.True(m.Success);
+		EmployeeData boss = g.EmployeeData[0];
+		float money = g.money;
+		int day = g.day;
+		Do("click Canvas/Employees/Certify/Panel/Attempt");
+		Assert.Equal(money - int.Parse(m.Groups[2].Value), g.money);
+		Assert.Equal(day + int.Parse(m.Groups[1].Value), boss.awayuntil);
+		Do("click Canvas/TopBar/Speed/Fast");
+		for (int i = 0; i < 200 && g.day < boss.awayuntil; i++)
+		{
+			Assert.True(boss.isaway && boss.certifiying);
+			Do("wait 0.3");
+		}
+		Do("wait 3");
+		Assert.False(boss.isaway || boss.certifiying);
+		NoException();
+	}
+}
