@@ -462,8 +462,14 @@ public class _SaveManager : MonoBehaviour {
 	{
 		_main returnvalue = new _main();
 		
-		// The quartexp and prservices reads below read through the static reader with no
-		// TagExists guard.
+		// A reader still open from loading another slot is closed first, so the reads below use
+		// this slot's file. The quartexp and prservices reads read through it with no TagExists
+		// guard.
+		if(reader != null)
+		{
+			reader.Dispose();
+			reader = null;
+		}
 		prereadcheck();
 		if(reader.TagExists(saveslot+"genreused"))
 		{

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Collections.Generic;
 using Xunit;
 
 // The engine stand-in is one static world: tests take turns.
@@ -22,7 +23,7 @@ public class Play
 	{
 		Directory.CreateDirectory(dir);
 		Console.SetError(errors);
-		s = new Session(dir);
+		Restart();
 	}
 
 	public string Do(string line)
@@ -32,8 +33,18 @@ public class Play
 		return o;
 	}
 
+	/// <summary>
+	/// A new run of the program on the same folder. Statics outlive a run in this one process, so
+	/// those that a run leaves behind and the next one reads start afresh, as in a new process.
+	/// </summary>
 	public Session Restart()
 	{
+		SavedGamesManager.filenames = new List<string>();
+		SavedGamesManager.filemetainfo = new List<string>();
+		SavedGamesManager.autosave = new List<bool>();
+		SavedGamesManager.saveslotnumber = 0;
+		_SaveManager.reader = null;
+		_SaveManager.writer = null;
 		s = new Session(dir);
 		return s;
 	}
