@@ -9,15 +9,6 @@ using Xunit;
 /// </summary>
 public class DataTests
 {
-	static Play NewCompany()
-	{
-		Play p = new Play();
-		string log = "";
-		foreach (string c in new[] { "click Canvas/Main/Buttons/NewGame", "set Canvas/NewGame/PlayerName Ann", "set Canvas/NewGame/StudioName Acme", "click Canvas/NewGame/Start", "wait 3" })
-			log += p.Do(c);
-		Assert.DoesNotContain("Exception", log);
-		return p;
-	}
 
 	[Fact]
 	public void TablesLoadThroughStaticglobsIntoTheirArrays()
@@ -31,7 +22,7 @@ public class DataTests
 		staticglobs.genrematch = new int[18, 18];
 		staticglobs.researchnames = new string[36];
 		staticglobs.pricesenscustoms = new float[10, 9];
-		NewCompany();
+		Play.NewCompany().Do("wait 3");
 		Assert.Equal(24, staticglobs.themes.Where(t => !string.IsNullOrEmpty(t)).Distinct().Count());
 		Assert.Equal(18, staticglobs.genres.Where(t => !string.IsNullOrEmpty(t)).Distinct().Count());
 		for (int g = 0; g < 18; g++)
@@ -58,7 +49,7 @@ public class DataTests
 	[Fact]
 	public void NewCompanyHas42PlatformsAndSevenCompetitors()
 	{
-		NewCompany();
+		Play.NewCompany().Do("wait 3");
 		_main g = _main.vars();
 		Assert.Equal(42, g.completedHardware.Count);
 		Assert.All(g.completedHardware, h => Assert.True(h.type == 2 && h.releasestatus == 2 && h.salesdata.Max() > 0));

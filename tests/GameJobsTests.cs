@@ -14,28 +14,6 @@ public class GameJobsTests
 {
 	static _main G => _main.vars();
 
-	static Play NewCompany()
-	{
-		Play p = new Play();
-		foreach (string c in new[] { "click Canvas/Main/Buttons/NewGame", "set Canvas/NewGame/PlayerName Ann", "set Canvas/NewGame/StudioName Acme", "click Canvas/NewGame/Start" })
-			Assert.DoesNotContain("Exception", p.Do(c));
-		Assert.DoesNotContain("Exception", p.errors.ToString());
-		To(p, 2);
-		return p;
-	}
-
-	/// <summary>
-	/// Plays at the game's 33x speed until the day counter reaches day; no game code may throw.
-	/// </summary>
-	static void To(Play p, int day)
-	{
-		SpeedControls.superSpeed2X();
-		string log = "";
-		while (G.day < day)
-			log += p.Do("wait 0.05");
-		Assert.DoesNotContain("Exception", log);
-	}
-
 	/// <summary>
 	/// Grows every ledger list to n years, as a save of a company that old holds them.
 	/// </summary>
@@ -45,6 +23,13 @@ public class GameJobsTests
 			if (f.GetValue(G) is List<float> l)
 				while (l.Count < n)
 					l.Add(l.Count > 0 ? l[0] : 0);
+	}
+
+	static Play NewCompany()
+	{
+		Play p = Play.NewCompany();
+		p.To(2);
+		return p;
 	}
 
 	static bool Shown(Play p, string path)
@@ -122,7 +107,7 @@ public class GameJobsTests
 		Play p = NewCompany();
 		G.day = 330;
 		G.money = 250;
-		To(p, 340);
+		p.To(340);
 		Assert.Contains("Y</size>2", p.Do("show Canvas/TopBar/Date"));
 		Assert.Contains("\"$" + G.money + "K\"", p.Do("show Canvas/TopBar/Money"));
 		Assert.Contains("Fans: </size>1", p.Do("show Canvas/TopBar/Fans"));
@@ -145,7 +130,7 @@ public class GameJobsTests
 		Play p = NewCompany();
 		Years(20);
 		G.day = 2200;
-		To(p, 2249);
+		p.To(2249);
 		Assert.Equal(0, G.lastevent);
 		SpeedControls.superSpeed8X();
 		string log = "";
@@ -163,9 +148,9 @@ public class GameJobsTests
 		Play p = NewCompany();
 		Years(51);
 		G.day = 16795;
-		To(p, 16799);
+		p.To(16799);
 		Assert.False(Shown(p, "Canvas/Win"));
-		To(p, 16800);
+		p.To(16800);
 		Assert.True(Shown(p, "Canvas/Win"));
 		Do(p, "click Canvas/Win/Body/MainMenu");
 		Assert.True(Shown(p, "Canvas/Main"));
@@ -208,7 +193,7 @@ public class GameJobsTests
 		}
 		SavedGamesManager.saveslotnumber = 51;
 		G.day = 1342;
-		To(p, 1345);
+		p.To(1345);
 		Assert.Equal(51, SavedGamesManager.filenames.Count);
 		Assert.Equal("1", SavedGamesManager.filenames[0]);
 		Assert.Equal("3", SavedGamesManager.filenames[1]);
@@ -235,7 +220,7 @@ public class GameJobsTests
 			G.day = days[i] - 2;
 			G.lastevent = G.day;
 			float fans = fanManager.me.getTotalFanCount();
-			To(p, days[i] + 15);
+			p.To(days[i] + 15);
 			Assert.Equal(i >= 3, fanManager.me.getTotalFanCount() > fans);
 			Assert.Equal(i >= 3, G.exp7[days[i] / 336] > 0);
 		}
@@ -269,7 +254,7 @@ public class GameJobsTests
 		G.conventionsServices[1] = 1;
 		G.day = 336 * 10 - 2;
 		G.lastevent = G.day;
-		To(p, 336 * 10 + 15);
+		p.To(336 * 10 + 15);
 		Do(p, "click Canvas/TopBar/Speed/Pause");
 		Assert.Contains("A new game convention is now open", p.Do("show Canvas/Notice/Frame/Text"));
 		Assert.Single(__MessageHandler.me.msgs);
@@ -323,7 +308,7 @@ public class GameJobsTests
 		G.day = 673;
 		G.lastevent = G.day;
 		float money = G.money;
-		To(p, 675);
+		p.To(675);
 		Assert.True(Shown(p, "Canvas/Awards"));
 		Assert.Contains("\"Acme\"", p.Do("show Canvas/Awards/Body/Best/Studio"));
 		Assert.Contains("\"Starfall\"", p.Do("show Canvas/Awards/Body/Best/Game"));
@@ -346,10 +331,10 @@ public class GameJobsTests
 		G.lastevent = G.day;
 		float money = G.money;
 		Do(p, "click Canvas/Nav/Charts");
-		To(p, 675);
+		p.To(675);
 		Assert.False(Shown(p, "Canvas/Awards"));
 		Do(p, "click Canvas/Charts/Body/Close");
-		To(p, 676);
+		p.To(676);
 		Assert.True(Shown(p, "Canvas/Awards"));
 		Assert.Contains("\"Best\"", p.Do("show Canvas/Awards/Body/Best/Game"));
 		Assert.Contains("\"Close\"", p.Do("show Canvas/Awards/Body/RunnerUp/Game"));
@@ -388,7 +373,7 @@ public class GameJobsTests
 		g.genres[0] = g.themes[0] = 0;
 		g.platforms[0] = G.completedHardware.FindIndex(h => h.TechLevel <= 1);
 		ProjectManager.me.team1Queue.Enqueue(g);
-		To(p, 14);
+		p.To(14);
 		int events = UniRate.Instance.eventCount;
 		Do(p, "click Canvas/Release/Body/Panel/Actions/Release");
 		Assert.Equal(events + 1, UniRate.Instance.eventCount);

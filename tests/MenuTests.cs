@@ -25,13 +25,6 @@ public class MenuTests
 		return o;
 	}
 
-	static Play NewCompany()
-	{
-		Play p = new Play();
-		Do(p, "click Canvas/Main/Buttons/NewGame", "set Canvas/NewGame/PlayerName Ann", "set Canvas/NewGame/StudioName Acme", "click Canvas/NewGame/Start");
-		return p;
-	}
-
 	/// <summary>
 	/// Plays a few days at the fast speed, then saves through the in-game menu.
 	/// </summary>
@@ -89,7 +82,7 @@ public class MenuTests
 	[Fact]
 	public void SaveWritesASlotAndAnIndexEntry()
 	{
-		Play p = NewCompany();
+		Play p = Play.NewCompany();
 		PlayAndSave(p, 3);
 		Assert.True(File.Exists(Path.Combine(p.dir, "1.txt")));
 		Assert.Equal(new[] { "1" }, SavedGamesManager.filenames);
@@ -107,7 +100,7 @@ public class MenuTests
 	/// </summary>
 	static Play TwoSaves(out int day1, out int day2)
 	{
-		Play p = NewCompany();
+		Play p = Play.NewCompany();
 		PlayAndSave(p, 3);
 		day1 = G.day;
 		Do(p, "click Canvas/GameMenu/Body/Close");
@@ -192,7 +185,7 @@ public class MenuTests
 	[Fact]
 	public void RebuildIndexRenamesABadSlotAndKeepsTheGoodOnes()
 	{
-		Play p = NewCompany();
+		Play p = Play.NewCompany();
 		PlayAndSave(p, 2);
 		QuitToMenu(p);
 		File.WriteAllText(Path.Combine(p.dir, "7.txt"), "not a save {");

@@ -21,11 +21,7 @@ public class PanelsTests
 
 	_main NewCompany()
 	{
-		p = new Play();
-		Do("click Canvas/Main/Buttons/NewGame");
-		Do("set Canvas/NewGame/PlayerName Ann");
-		Do("set Canvas/NewGame/StudioName Acme");
-		Do("click Canvas/NewGame/Start");
+		p = Play.NewCompany();
 		return _main.vars();
 	}
 

@@ -27,11 +27,7 @@ public class PeopleTests
 	// a loaded save holds them, and the game scene entered again with them.
 	void Company(int extra, float money)
 	{
-		p = new Play();
-		Do("click Canvas/Main/Buttons/NewGame");
-		Do("set Canvas/NewGame/PlayerName Boss");
-		Do("set Canvas/NewGame/StudioName Studio");
-		Do("click Canvas/NewGame/Start");
+		p = Play.NewCompany();
 		g = _main.vars();
 		g.money = money;
 		int loc = 0, chair = 1;
@@ -84,7 +80,7 @@ public class PeopleTests
 		Do("click Canvas/Employees/All/Pages/P2");
 		string list = Do("show Canvas/Employees/All/List");
 		Assert.Contains("\"E11\"", list);
-		Assert.DoesNotContain("Boss", list);
+		Assert.DoesNotContain("Ann", list);
 		Assert.DoesNotContain("Row(Clone)#2", list);
 		Do("click Canvas/Employees/All/Pages/P1");
 

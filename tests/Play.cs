@@ -26,6 +26,30 @@ public class Play
 		Restart();
 	}
 
+	/// <summary>
+	/// A company founded through the main menu's new-game panel, with no exception on the way.
+	/// </summary>
+	public static Play NewCompany()
+	{
+		Play p = new Play();
+		foreach (string c in new[] { "click Canvas/Main/Buttons/NewGame", "set Canvas/NewGame/PlayerName Ann", "set Canvas/NewGame/StudioName Acme", "click Canvas/NewGame/Start" })
+			p.Do(c);
+		Assert.DoesNotContain("Exception", p.errors.ToString());
+		return p;
+	}
+
+	/// <summary>
+	/// Plays at the game's 33x speed (under a day a frame) until the day counter reaches day, with
+	/// no exception meanwhile.
+	/// </summary>
+	public void To(int day)
+	{
+		SpeedControls.superSpeed2X();
+		while (_main.vars().day < day)
+			Do("wait 0.05");
+		Assert.DoesNotContain("Exception", errors.ToString());
+	}
+
 	public string Do(string line)
 	{
 		string o = s.Do(line);

@@ -10,27 +10,6 @@ public class SystemsTests
 {
 	static _main G => _main.vars();
 
-	static Play NewCompany()
-	{
-		Play p = new Play();
-		foreach (string c in new[] { "click Canvas/Main/Buttons/NewGame", "set Canvas/NewGame/PlayerName Ann", "set Canvas/NewGame/StudioName Acme", "click Canvas/NewGame/Start" })
-			Assert.DoesNotContain("Exception", p.Do(c));
-		return p;
-	}
-
-	/// <summary>
-	/// Plays frame by frame at the game's 33x speed (under a day a frame) until the day counter
-	/// reaches day, and checks that no game code threw meanwhile.
-	/// </summary>
-	static void To(Play p, int day)
-	{
-		SpeedControls.superSpeed2X();
-		string log = "";
-		while (G.day < day)
-			log += p.Do("wait 0.05");
-		Assert.DoesNotContain("Exception", log);
-	}
-
 	static bool Shown(Play p, string path)
 	{
 		return !p.Do("show " + path).StartsWith("not active");
@@ -39,11 +18,11 @@ public class SystemsTests
 	[Fact]
 	public void DayTickPaysSalariesOnTheFirstOfTheMonth()
 	{
-		Play p = NewCompany();
+		Play p = Play.NewCompany();
 		G.EmployeeData[0].salary = 30;
-		To(p, 28);
+		p.To(28);
 		Assert.Equal(100f, G.money);
-		To(p, 29);
+		p.To(29);
 		Assert.Equal(70f, G.money);
 		Assert.Equal(30f, G.exp2[0]);
 		Assert.Contains("$70K", p.Do("show Canvas/TopBar/Money"));
@@ -53,16 +32,16 @@ public class SystemsTests
 	[Fact]
 	public void LoanPaysOutIsPaidMonthlyAndRepaid()
 	{
-		Play p = NewCompany();
-		To(p, 3);
+		Play p = Play.NewCompany();
+		p.To(3);
 		p.Do("click Canvas/Manage/Loans");
 		p.Do("click Canvas/Loans/Loan1/Button");
 		Assert.Equal(600f, G.money);
 		Assert.Contains("Repay", p.Do("show Canvas/Loans/Loan1/Button"));
 		int taken = G.loanDueDate[0] - 336;
-		To(p, taken + 27);
+		p.To(taken + 27);
 		Assert.Equal(600f - 1, G.money);
-		To(p, taken + 28);
+		p.To(taken + 28);
 		Assert.Equal(600f - 1 - 50, G.money);
 		Assert.Equal(550f, G.loanRemaining[0]);
 		Assert.Equal(50f, G.exp4[0]);
@@ -75,9 +54,9 @@ public class SystemsTests
 		Assert.Equal(money - 550, G.money);
 		Assert.False(G.loanOut[0]);
 		Assert.Contains("Accept", p.Do("show Canvas/Loans/Loan1/Button"));
-		To(p, second + 335);
+		p.To(second + 335);
 		Assert.True(G.loanOut[1]);
-		To(p, second + 336);
+		p.To(second + 336);
 		Assert.False(G.loanOut[1]);
 		Assert.InRange(G.loanRemaining[1], -0.1f, 0.1f);
 		Assert.Equal(50f + 550 + 1750, G.exp4[0] + G.exp4[1], 1);
@@ -93,17 +72,17 @@ public class SystemsTests
 	[Fact]
 	public void QueuedGameIsMadeAndFinishedIntoTheReleaseWindow()
 	{
-		Play p = NewCompany();
+		Play p = Play.NewCompany();
 		Project game = Queued("Quest", 0, 10);
 		ProjectManager.me.team1Queue.Enqueue(game);
 		int start = G.day;
-		To(p, start + 1);
+		p.To(start + 1);
 		Assert.Same(game, ProjectManager.me.teamProjects[0]);
 		Assert.Equal(start + 10, game.endDate);
-		To(p, start + 5);
+		p.To(start + 5);
 		Assert.True(game.generatedPoints[0] > 0 && game.generatedPoints[1] > game.generatedPoints[3]);
 		Assert.False(Shown(p, "Canvas/Release"));
-		To(p, start + 11);
+		p.To(start + 11);
 		Assert.Contains(game, G.completedVideoGames);
 		Assert.Equal(1, game.releasestatus);
 		Assert.Contains(game, ReleasedProjectHandler.me.pending);
@@ -116,7 +95,7 @@ public class SystemsTests
 	[Fact]
 	public void FinishedProjectsAreFiledByType()
 	{
-		Play p = NewCompany();
+		Play p = Play.NewCompany();
 		ProjectManager pm = ProjectManager.me;
 		Project engine = Queued("Engine", 1, 2), hardware = Queued("Box", 2, 4), online = Queued("World", 3, 6);
 		pm.team1Queue.Enqueue(engine);
@@ -125,14 +104,14 @@ public class SystemsTests
 		pm.team1Queue.Enqueue(Queued("Next", 0, 50));
 		G.teamsunlocked[2] = false;
 		int start = G.day;
-		To(p, start + 3);
+		p.To(start + 3);
 		// The engine is ready at once and opens no window; the team takes its next project.
 		Assert.Contains(engine, G.completedGameEngines);
 		Assert.Equal(2, engine.releasestatus);
 		Assert.False(Shown(p, "Canvas/Release"));
 		Assert.Equal("Next", pm.teamProjects[0].name);
 		Assert.Single(pm.team3Queue);
-		To(p, start + 5);
+		p.To(start + 5);
 		Assert.Same(hardware, G.completedHardware[42]);
 		Assert.Equal(1, hardware.releasestatus);
 		Assert.Equal(1, pm.releasepanel.panelnum);
@@ -140,7 +119,7 @@ public class SystemsTests
 		p.Do("click Canvas/Release/Body/Close");
 
 		G.teamsunlocked[2] = true;
-		To(p, start + 12);
+		p.To(start + 12);
 		Assert.Contains(online, G.completedVideoGames);
 		Assert.Contains(online, pm.ActiveMMO);
 		Assert.Equal(2, pm.releasepanel.panelnum);
@@ -150,10 +129,10 @@ public class SystemsTests
 	[Fact]
 	public void TrainedEmployeeIsBackOnTheDayTrainingEnds()
 	{
-		Play p = NewCompany();
+		Play p = Play.NewCompany();
 		Project game = Queued("Quest", 0, 100);
 		ProjectManager.me.team1Queue.Enqueue(game);
-		To(p, 3);
+		p.To(3);
 		string row = "Canvas/Employees/All/List/Row(Clone)/TrainArea/Box/Train";
 		p.Do("click Canvas/Manage/Employees");
 		p.Do("click " + row);
@@ -164,10 +143,10 @@ public class SystemsTests
 		Assert.Equal(ann.startaway + 7, ann.awayuntil);
 		Assert.Contains("[button disabled]", p.Do("show " + row));
 		int points = game.generatedPoints[1];
-		To(p, ann.awayuntil);
+		p.To(ann.awayuntil);
 		Assert.True(ann.isaway);
 		Assert.Equal(points, game.generatedPoints[1]);
-		To(p, ann.awayuntil + 1);
+		p.To(ann.awayuntil + 1);
 		Assert.False(ann.isaway || ann.training);
 		Assert.True(game.generatedPoints[1] > points);
 		p.Do("click Canvas/Employees/Bar/Close");
@@ -178,7 +157,7 @@ public class SystemsTests
 	[Fact]
 	public void ConventionFansShowAfterTheFlushAndAgeAtYearEnd()
 	{
-		Play p = NewCompany();
+		Play p = Play.NewCompany();
 		// A company in its thirteenth year, as a loaded save would be, booked for the first
 		// convention (day 14 of each year after year 10), with no random event due.
 		int year = 336 * 12;
@@ -189,16 +168,16 @@ public class SystemsTests
 		G.day = year + 10;
 		G.lastevent = G.day;
 		G.conventionsServices[1] = 1;
-		To(p, year + 15);
+		p.To(year + 15);
 		Assert.Equal(1f, fanManager.me.getTotalFanCount());
 		Assert.Equal(100f - 20, G.money);
-		To(p, year + 29);
+		p.To(year + 29);
 		float fans = fanManager.me.getTotalFanCount();
 		Assert.InRange(fans, 1 + 144 * 15, 1 + 144 * 49);
 		Assert.Contains("</size>" + fans.ToString("N0"), p.Do("show Canvas/TopBar/Fans"));
 		// Group 0, rating 0: the youngest bracket joined at 12 and is 13 after the year's end.
 		Assert.True(G.fansarray[12] > 0);
-		To(p, year + 337);
+		p.To(year + 337);
 		Assert.Equal(0, G.fansarray[12]);
 		Assert.True(G.fansarray[13] > 0);
 		Assert.Equal(fans, fanManager.me.getTotalFanCount());
@@ -207,8 +186,8 @@ public class SystemsTests
 	[Fact]
 	public void ReleasedGameEarnsInItsFirstMonthAndNothingAYearPastItsEnd()
 	{
-		Play p = NewCompany();
-		To(p, 2);
+		Play p = Play.NewCompany();
+		p.To(2);
 		Project game = new Project { name = "Hit", type = 0, releasestatus = 2, priceRange = 1 };
 		game.platforms[0] = 0;
 		game.priceSensitivity[0] = 0.7f;
@@ -216,12 +195,12 @@ public class SystemsTests
 			game.reviewScores[i] = 6;
 		game.endDate = G.day - 337;
 		G.completedVideoGames.Add(game);
-		To(p, 20);
+		p.To(20);
 		Assert.Equal(0f, G.rev2[0]);
 		Assert.Equal(100f, G.money);
 
 		game.endDate = G.day;
-		To(p, 48);
+		p.To(48);
 		// A fair game on one big platform makes a few hundred K a month.
 		Assert.InRange(G.rev2[0], 100f, 1000f);
 		Assert.Equal(100f - 1 + G.rev2[0], G.money, 2);
@@ -230,7 +209,7 @@ public class SystemsTests
 	[Fact]
 	public void OnlineGamesAndOwnHardwareCostMonthlyAndHardwareSellsDaily()
 	{
-		Play p = NewCompany();
+		Play p = Play.NewCompany();
 		Project online = new Project { name = "World", type = 3, releasestatus = 2, thirdpartyinvestment = 1, endDate = -400 };
 		online.miscfloat.Add(20);
 		G.completedVideoGames.Add(online);
@@ -239,9 +218,9 @@ public class SystemsTests
 		box.priceSensitivity[1] = 0.5f;
 		G.completedHardware.Add(box);
 		int from = G.day;
-		To(p, 27);
+		p.To(27);
 		Assert.Equal(0f, G.exp7[0]);
-		To(p, 28);
+		p.To(28);
 		// The running costs: the last monthly amount plus the support (100) or investment (100) tier.
 		Assert.Equal(20f + 100 + 30 + 100, G.exp7[0]);
 		Assert.Equal(0f, G.rev2[0]);
@@ -251,13 +230,13 @@ public class SystemsTests
 	[Fact]
 	public void BankruptPanelOpensAtMinus800()
 	{
-		Play p = NewCompany();
-		To(p, 2);
+		Play p = Play.NewCompany();
+		p.To(2);
 		G.money = -799;
-		To(p, 3);
+		p.To(3);
 		Assert.False(Shown(p, "Canvas/Bankrupt"));
 		G.money = -800;
-		To(p, 4);
+		p.To(4);
 		Assert.True(Shown(p, "Canvas/Bankrupt"));
 		p.Do("click Canvas/Bankrupt/Body/MainMenu");
 		Assert.True(Shown(p, "Canvas/Main/Buttons/NewGame"));
@@ -266,10 +245,10 @@ public class SystemsTests
 	[Fact]
 	public void LoadedGameGetsItsQueuesBack()
 	{
-		Play p = NewCompany();
+		Play p = Play.NewCompany();
 		ProjectManager.me.team1Queue.Enqueue(Queued("Now", 0, 40));
 		ProjectManager.me.team1Queue.Enqueue(Queued("Later", 3, 60));
-		To(p, 3);
+		p.To(3);
 		p.Do("click Canvas/TopBar/Menu");
 		Assert.DoesNotContain("Exception", p.Do("click Canvas/GameMenu/Body/Save"));
 
@@ -285,7 +264,7 @@ public class SystemsTests
 		// The boss sits at the first desk again, and the loaded game plays on.
 		Assert.Contains("\"Ann\"", p.Do("show Loc1/Desk1/Canvas/Tag/Name"));
 		int points = now.generatedPoints[1];
-		To(p, G.day + 2);
+		p.To(G.day + 2);
 		Assert.True(now.generatedPoints[1] > points);
 	}
 }
