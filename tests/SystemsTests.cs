@@ -116,7 +116,7 @@ public class SystemsTests
 		Assert.Equal(1, hardware.releasestatus);
 		Assert.Equal(1, pm.releasepanel.panelnum);
 		Assert.Contains("\"Box\"", p.Do("show Canvas/Release/Body/Panel/Header"));
-		p.Do("click Canvas/Release/Body/Close");
+		p.Do("click Canvas/Release/Body/Panel/Actions/Release");
 
 		G.teamsunlocked[2] = true;
 		p.To(start + 12);
