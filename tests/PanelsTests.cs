@@ -70,6 +70,9 @@ public class PanelsTests
 		for (int i = 0; i < 6; i++)
 		{
 			Assert.NotNull(pr.reviewtext[i]);
+			// The critic's line is an English sentence, not its term.
+			Assert.Contains("Critic" + (i + 1) + "/Blurb \"" + I2.Loc.LocalizationManager.GetTermTranslation(pr.reviewtext[i]) + "\"", s);
+			Assert.NotEqual(pr.reviewtext[i], I2.Loc.LocalizationManager.GetTermTranslation(pr.reviewtext[i]));
 			Assert.Contains("Critic" + (i + 1) + "/Score \"Score: " + pr.reviewScores[i].ToString("N1") + "/10\"", s);
 		}
 		Do("click Canvas/Review/Body/Close");
