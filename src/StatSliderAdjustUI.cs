@@ -9,22 +9,20 @@ public class StatSliderAdjustUI : MonoBehaviour
     public float[] realpercentages = new float[3];
     public bool ispublisher;
 
-    private void Awake() {
-        Invoke("delay", 0.05f);
+    // Each opening syncs the sliders with that opening's fresh WIPGame, which the panel above
+    // made in its own OnEnable; at once, so that it holds even while the game is paused.
+    private void OnEnable() {
+        delay();
     }
     /// <summary>
     /// barvalues holds shares written by updated(), not raw slider positions, so this places those
-    /// shares on the sliders and then normalises again.
+    /// shares on the sliders and then normalises again. Each placed value runs updated(), which
+    /// rewrites barvalues, so all three are read first.
     /// </summary>
     public void delay() {
-        if (!ispublisher) {
-            SliderObj[0].value = CreateAGamePanelHander.me.WIPGame.barvalues[0];
-            SliderObj[1].value = CreateAGamePanelHander.me.WIPGame.barvalues[1];
-            SliderObj[2].value = CreateAGamePanelHander.me.WIPGame.barvalues[2];
-        } else {
-            SliderObj[0].value = publisherCreateAGamePanelHandler.me.WIPGame.barvalues[0];
-            SliderObj[1].value = publisherCreateAGamePanelHandler.me.WIPGame.barvalues[1];
-            SliderObj[2].value = publisherCreateAGamePanelHandler.me.WIPGame.barvalues[2];
+        float[] shares = (float[])(ispublisher ? publisherCreateAGamePanelHandler.me.WIPGame : CreateAGamePanelHander.me.WIPGame).barvalues.Clone();
+        for (int i = 0; i < 3; i++) {
+            SliderObj[i].value = shares[i];
         }
         
         updated();
