@@ -133,6 +133,7 @@ public static class GameScene
 			StatSliderAdjustUI ss = Ui.Add<StatSliderAdjustUI>(Body(p), "Stats");
 			ss.ispublisher = p == pub;
 			Stats(ss.gameObject, out ss.SliderObj, out ss.percentageTextObj, ss.updated);
+			Setup(p.GetComponent<CreateAGamePanelHander>(), Body(p), p == own);
 		}
 		SequelPanelHandler sph = Ui.Add<SequelPanelHandler>(Body(seq), "List");
 		sph.headerText = Ui.Label(Body(seq), "Header");
@@ -317,6 +318,33 @@ public static class GameScene
 			sliders[i] = Ui.Slider(parent, n[i], 0, 1, false, changed == null ? null : v => changed());
 			texts[i] = Ui.Label(sliders[i].gameObject, "Percent");
 		}
+	}
+
+	/// <summary>
+	/// A new project's controls: whole-number sliders starting at their minimum (-1 is an empty
+	/// slot), each with its label, the name field and Start; the kind only where other kinds are made.
+	/// </summary>
+	static void Setup(CreateAGamePanelHander h, GameObject body, bool kinds)
+	{
+		System.Func<string, float, float, Slider> pick = (name, min, max) =>
+		{
+			Slider s = Ui.Slider(body, name, min, max, true);
+			s.value = min;
+			s.onValueChanged.AddListener(v => h.choose());
+			Ui.Label(s.gameObject, "Label");
+			return s;
+		};
+		h.kind = kinds ? pick("Kind", 0, 3) : null;
+		h.namefield = Ui.Input(body, "Name", t => h.choose());
+		h.genres = new[] { pick("Genre1", -1, 17), pick("Genre2", -1, 17) };
+		h.themes = new[] { pick("Theme1", -1, 23), pick("Theme2", -1, 23) };
+		h.platforms = new[] { pick("Platform1", -1, -1), pick("Platform2", -1, -1), pick("Platform3", -1, -1) };
+		h.engine = pick("Engine", 0, 0);
+		h.techlevel = pick("TechLevel", 1, 10);
+		h.ads = new[] { pick("Ads1", 0, 4), pick("Ads2", 0, 4), pick("Ads3", 0, 4) };
+		h.team = pick("Team", 0, 2);
+		h.length = pick("Days", 7, 336);
+		h.startbutton = Ui.Button(body, "Start", h.startproject, "Start");
 	}
 
 	/// <summary>

@@ -1,15 +1,13 @@
-using UnityEngine;
-
 /// <summary>
-/// The publisher's create-a-game panel: a fresh publisher-backed WIPGame each time it opens. The
-/// publisher asks for an average review of 5, tech level 1, or charges 100K.
+/// The publisher's create-a-game panel: the same controls for a game only, over a fresh
+/// publisher-backed WIPGame each time it opens. The publisher asks for an average review of 5,
+/// tech level 1, or charges 100K.
 /// </summary>
-public class publisherCreateAGamePanelHandler : MonoBehaviour {
+public class publisherCreateAGamePanelHandler : CreateAGamePanelHander {
 
-	public static publisherCreateAGamePanelHandler me;
-	public Project WIPGame;
+	public static new publisherCreateAGamePanelHandler me;
 
-	void OnEnable()
+	protected override void fresh()
 	{
 		me = this;
 		WIPGame = new Project ();

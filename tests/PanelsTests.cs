@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+using System.Linq;
 using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
@@ -40,10 +42,12 @@ public class PanelsTests
 			platforms = new[] { g.completedHardware.FindIndex(h => h.TechLevel <= 1), -1, -1 }, barvalues = new[] { .3f, .3f, .4f }, endDate = 2 };
 	}
 
-	// Team 1 makes the project; days pass until it is finished and the release window opens on it.
-	void PlayUntilRelease(Project pr)
+	// Team 1 makes the project (queued here unless a panel queued it); days pass until it is
+	// finished and the release window opens on it.
+	void PlayUntilRelease(Project pr, bool queue = true)
 	{
-		ProjectManager.me.team1Queue.Enqueue(pr);
+		if (queue)
+			ProjectManager.me.team1Queue.Enqueue(pr);
 		Do("click Canvas/TopBar/Speed/Fast");
 		for (int i = 0; i < 40 && !Ui.Find("Canvas/Release").activeSelf; i++)
 			Do("wait 0.5");
@@ -78,6 +82,61 @@ public class PanelsTests
 		Do("click Canvas/Review/Body/Close");
 	}
 
+	// Opens a new-project panel from the Nav, sets its controls and presses Start; returns what
+	// the click printed.
+	string Start(string choice, params string[] sets)
+	{
+		string w = choice == "OwnGame" ? "Canvas/CreateGame/Body/" : "Canvas/PublisherGame/Body/";
+		Do("click Canvas/Nav/NewProject");
+		Do("click Canvas/NewProject/Body/" + choice);
+		foreach (string c in sets)
+			Do("set " + w + c);
+		return Do("click " + w + "Start");
+	}
+
+	[Fact]
+	public void AnEngineThenAGameOnItAreStartedFromThePanelAndReleased()
+	{
+		_main g = NewCompany();
+		Start("OwnGame", "Kind 1", "Name Forge", "Days 7");
+		p.To(10);
+		Assert.Equal("Forge", g.completedGameEngines[0].name);
+		Start("OwnGame", "Kind 0", "Name Star Quest", "Genre1 3", "Theme1 5", "Platform1 0", "Days 7");
+		Project game = CreateAGamePanelHander.me.WIPGame;
+		Assert.Equal(new[] { 3, -1 }, game.genres);
+		Assert.Equal(1f, game.barvalues[0] + game.barvalues[1] + game.barvalues[2], 4);
+		PlayUntilRelease(game, false);
+		Assert.Equal("Star Quest", game.name);
+		Do("click Canvas/Release/Body/Panel/Actions/Release");
+		Reviewed(game);
+		NoException();
+	}
+
+	[Fact]
+	public void StartWaitsForAGamesEngineGenreThemeAndPlatformButNotForHardwares()
+	{
+		_main g = NewCompany();
+		Do("click Canvas/TopBar/Speed/Pause");
+		Assert.StartsWith("button disabled", Start("OwnGame", "Genre1 1", "Theme1 2", "Platform1 0"));
+		Do("click Canvas/CreateGame/Body/Close");
+		g.completedGameEngines.Add(new Project { name = "Engine", type = 1, TechLevel = 1, releasestatus = 2 });
+		foreach (string slot in new[] { "Genre1", "Theme1", "Platform1" })
+		{
+			Assert.StartsWith("button disabled", Start("OwnGame", slot + " -1"));
+			Do("set Canvas/CreateGame/Body/" + slot + " 1");
+		}
+		Assert.Empty(ProjectManager.me.team1Queue);
+		// Hardware needs none of them, and gets its market: the stock platforms' average today and
+		// its tech level's custom sensitivities.
+		Start("OwnGame", "Kind 2", "Genre1 -1", "TechLevel 3", "Team 1");
+		Project box = ProjectManager.me.team2Queue.Peek();
+		Assert.Equal(2, box.type);
+		List<Project> stock = g.completedHardware.FindAll(h => h.startDate <= g.day && h.endDate >= g.day);
+		Assert.Equal(stock.Average(h => h.adjustedsaledatatoday), box.adjustedsaledatatoday, 2);
+		Assert.Equal(staticglobs.pricesenscustoms[2, 2], box.priceSensitivity[1]);
+		NoException();
+	}
+
 	[Fact]
 	public void ShareSlidersSumToOneAndShowPercentages()
 	{
@@ -102,6 +161,11 @@ public class PanelsTests
 			Assert.Equal(w == "PublisherGame", wip.isBackedByPublisher);
 			Do("click Canvas/" + w + "/Body/Close");
 		}
+		// Reopened, the panel's fresh project takes even shares, and its sliders show them.
+		Do("click Canvas/Nav/NewProject");
+		Do("click Canvas/NewProject/Body/OwnGame");
+		Assert.Contains("Graphics/Percent \"33 %\"", Do("show Canvas/CreateGame/Body/Stats"));
+		Assert.Equal(1f / 3, CreateAGamePanelHander.me.WIPGame.barvalues[1], 4);
 		NoException();
 	}
 
