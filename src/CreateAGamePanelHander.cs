@@ -57,7 +57,10 @@ public class CreateAGamePanelHander : MonoBehaviour {
 		string none = LocalizationManager.GetTermTranslation("None");
 		string[] kinds = new string[]{"Game", "Engine", "Hardware", "Online Game"};
 		if (kind != null)
+		{
 			WIPGame.type = (int)kind.value;
+			label(kind, LocalizationManager.GetTermTranslation(kinds[WIPGame.type]));
+		}
 		WIPGame.name = namefield.text;
 		for (int i = 0; i < 2; i++)
 		{
@@ -76,8 +79,6 @@ public class CreateAGamePanelHander : MonoBehaviour {
 		bool noengine = globs.completedGameEngines.Count == 0;
 		WIPGame.gameEngine = (int)engine.value;
 		WIPGame.TechLevel = (int)techlevel.value;
-		if (kind != null)
-			label(kind, LocalizationManager.GetTermTranslation(kinds[WIPGame.type]));
 		label(engine, noengine ? none : globs.completedGameEngines[WIPGame.gameEngine].name);
 		label(techlevel, LocalizationManager.GetTermTranslation("Tech Level") + " " + WIPGame.TechLevel);
 		label(team, LocalizationManager.GetTermTranslation("Team " + (team.value + 1)));
