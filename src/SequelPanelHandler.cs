@@ -10,8 +10,7 @@ public class SequelPanelHandler : MonoBehaviour
 	{
 		this.globs = _main.vars();
 		this.headerText.text = LocalizationManager.GetTermTranslation("Select Prequel");
-		bool flag = this.spawned.Count < this.globs.completedVideoGames.Count;
-		if (flag)
+		while (this.spawned.Count < this.globs.completedVideoGames.Count)
 		{
 			GameObject gameObject = UnityEngine.Object.Instantiate<GameObject>(this.template);
 			gameObject.transform.parent = this.gameObject.transform;

@@ -175,15 +175,9 @@ public class PanelsTests
 		_main g = NewCompany();
 		g.completedVideoGames.Add(new Project { name = "Old", releasestatus = 2, reviewScores = new float[] { 5, 6, 7, 5, 6, 7 } });
 		g.completedVideoGames.Add(new Project { name = "New", releasestatus = 2, reviewScores = new float[] { 9, 9, 9, 9, 9, 8.4f } });
-		string s = "";
-		// The list gains one row each time it opens (the first commit's way).
-		for (int i = 0; i < 2; i++)
-		{
-			Do("click Canvas/Nav/NewProject");
-			Do("click Canvas/NewProject/Body/Sequel");
-			s = Do("show Canvas/Sequel/Body/List");
-			Do("click Canvas/Sequel/Body/Close");
-		}
+		Do("click Canvas/Nav/NewProject");
+		Do("click Canvas/NewProject/Body/Sequel");
+		string s = Do("show Canvas/Sequel/Body/List");
 		Assert.Contains("List/Prequel(Clone)/Name \"New\"", s);
 		Assert.Contains("List/Prequel(Clone)/Score \"Average Score: 8.9\"", s);
 		Assert.Contains("List/Prequel(Clone)#2/Name \"Old\"", s);
