@@ -143,8 +143,7 @@ public static class GameScene
 		sph.template = row.gameObject;
 
 		// Release: the panel sits at window/Body/Panel, and Body's fourth child holds the online game.
-		// Only its release button closes it: a finished project waits there to be released.
-		GameObject rel = Win("Release", false);
+		GameObject rel = Win("Release");
 		ReleaseGamePanelManager rp = Ui.Add<ReleaseGamePanelManager>(Body(rel), "Panel");
 		rp.gamenamemain = Ui.Obj(Body(rel), "Name");
 		rp.gamenamefield = Ui.Input(rp.gamenamemain, "Field", s => rp.inputUpdate());
@@ -260,16 +259,10 @@ public static class GameScene
 	/// <summary>
 	/// A window under the canvas, hidden, with its content under "Body" and a close button first.
 	/// </summary>
-	static GameObject Win(string name, bool closes = true)
+	static GameObject Win(string name)
 	{
 		GameObject w = Ui.Obj(canvas, name, false);
-		GameObject body = Ui.Obj(w, "Body");
-		if (!closes)
-		{
-			Ui.Label(body, "Title", name);
-			return w;
-		}
-		Button b = Ui.Button(body, "Close", null, "Close");
+		Button b = Ui.Button(Ui.Obj(w, "Body"), "Close", null, "Close");
 		b.onClick.AddListener(b.gameObject.AddComponent<CloseWindow>().OnClick);
 		return w;
 	}
