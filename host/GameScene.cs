@@ -157,6 +157,10 @@ public static class GameScene
 		rp.buttontext = rp.buttonobj.transform.GetChild(0).GetComponent<TextMeshProUGUI>();
 		rp.updatebutton = Ui.Button(acts, "Update", null, "Update").gameObject;
 
+		// Releases: finished projects waiting for release and released ones; a row opens the release window on its project.
+		GameObject rels = Win("Releases");
+		Ui.Add<releaselisthandler>(Body(rels), "List").template = Ui.Button(templates, "Row", null).gameObject;
+
 		// Reviews: six critics in pairs, then the average.
 		GameObject rev = Win("Review");
 		ReviewGamePanelManager rv = Ui.Add<ReviewGamePanelManager>(Body(rev), "Panel");
@@ -239,8 +243,8 @@ public static class GameScene
 		Ui.Label(Ui.Obj(Ui.Obj(Body(help), "Welcome"), "Body"), "Text").gameObject.AddComponent<autoLocalize>();
 		Ui.Obj(Body(help), "Arrow").AddComponent<topBarTutorialArrowFixer>();
 
-		GameObject[] mine = { menu, projects, about, choose, own, pub, seq, rel, rev, wm.awardspanel, res, charts, help, tb.winpanel, wm.bankruptobj };
-		string[] opens = { "Projects", "NewProject", "Research", "Charts", "Help" };
+		GameObject[] mine = { menu, projects, about, choose, own, pub, seq, rel, rels, rev, wm.awardspanel, res, charts, help, tb.winpanel, wm.bankruptobj };
+		string[] opens = { "Projects", "NewProject", "Releases", "Research", "Charts", "Help" };
 		foreach (string n in opens)
 		{
 			Open(nav, n, Ui.Find("Canvas/" + n));

@@ -17,8 +17,8 @@ public class ProjectManager : MonoBehaviour
 	public bool[] projectactive = new bool[3];
 	public List<Project> ActiveMMO = new List<Project>();
 	/// <summary>
-	/// Opened on a finished game, hardware or online game; its grandparent is the window, which the
-	/// release button closes.
+	/// Opened on a finished game, hardware or online game when its window is closed; otherwise the
+	/// project waits in the releases list.
 	/// </summary>
 	public ReleaseGamePanelManager releasepanel;
 	_main globs;
@@ -100,8 +100,8 @@ public class ProjectManager : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Files the finished project by type: games, online games and hardware wait for release in
-	/// the release window; engines are ready at once. Every team member counts it.
+	/// Files the finished project by type: games, online games and hardware wait for release;
+	/// engines are ready at once. Every team member counts it.
 	/// </summary>
 	void finish(int t, Project p)
 	{
@@ -123,18 +123,16 @@ public class ProjectManager : MonoBehaviour
 			{
 				globs.completedHardware.Add(p);
 				ReleasedProjectHandler.me.addPending(false, globs.completedHardware.Count - 1);
-				releasepanel.panelnum = 1;
 			}
 			else
 			{
 				globs.completedVideoGames.Add(p);
 				ReleasedProjectHandler.me.addPending(true, globs.completedVideoGames.Count - 1);
-				releasepanel.panelnum = p.type == 3 ? 2 : 0;
 				if (p.type == 3)
 					ActiveMMO.Add(p);
 			}
-			releasepanel.WIPGame = p;
-			releasepanel.transform.parent.parent.gameObject.SetActive(true);
+			if (!releasepanel.transform.parent.parent.gameObject.activeSelf)
+				releasepanel.open(p);
 		}
 		checker();
 	}

@@ -39,6 +39,17 @@ public class ReleaseGamePanelManager : MonoBehaviour
     }
 
     /// <summary>
+    /// Shows the window on p in its mode, rebuilding it even when it is open already.
+    /// </summary>
+    public void open(Project p)
+    {
+        WIPGame = p;
+        panelnum = p.type == 2 ? 1 : p.type == 3 ? 2 : 0;
+        transform.parent.parent.gameObject.SetActive(false);
+        transform.parent.parent.gameObject.SetActive(true);
+    }
+
+    /// <summary>
     /// Copies the typed name into the project and header; an exception here is only logged.
     /// </summary>
     public void inputUpdate()

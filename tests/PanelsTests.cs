@@ -67,6 +67,15 @@ public class PanelsTests
 		return shown;
 	}
 
+	// Opens the releases list and, through the row that reads text, the release window.
+	void FromList(string text)
+	{
+		Do("click Canvas/Nav/Releases");
+		Match m = Regex.Match(Do("show Canvas/Releases/Body/List"), "List/(Row\\(Clone\\)[#0-9]*)/Text \"" + text + "\"");
+		Assert.True(m.Success, text);
+		Do("click Canvas/Releases/Body/List/" + m.Groups[1].Value);
+	}
+
 	// The review window shows the project's six scores; then the player closes it.
 	void Reviewed(Project pr)
 	{
@@ -217,7 +226,7 @@ public class PanelsTests
 	}
 
 	[Fact]
-	public void GameHardwareAndOnlineReleasesChargeTheShownCost()
+	public void ReleasesFromTheListChargeTheShownCostAndAnOnlineGameShutsDown()
 	{
 		_main g = NewCompany();
 		g.money = 2000;
@@ -227,25 +236,31 @@ public class PanelsTests
 		game.adsliders = new[] { 2, 1, 0 };
 		hw.adsliders = new[] { 1, 1, 0 };
 		mmo.adsliders = new[] { 1, 1, 0 };
+		// The online game finishes on the game's day: the window stays on the game, and both are
+		// released from the list.
+		ProjectManager.me.team2Queue.Enqueue(mmo);
 		PlayUntilRelease(game);
+		Do("click Canvas/Release/Body/Close");
+		FromList("Quest - Waiting for Release");
 		Assert.Equal(83, Release(g, "Cost"));
 		Assert.Equal(2, game.releasestatus);
 		Reviewed(game);
+		FromList("World - Waiting for Release");
+		Assert.Equal(180, Release(g, "Monthly Cost"));
+		Reviewed(mmo);
+		Assert.Contains(mmo, ProjectManager.me.ActiveMMO);
+		FromList("World - Released");
+		Assert.Contains("Shut Down Game", Do("show Canvas/Release/Body/Panel/Actions"));
+		float money = g.money, monthly = g.exp7[0];
+		Do("click Canvas/Release/Body/Panel/Actions/Release");
+		Assert.Equal(3, mmo.releasestatus);
+		Assert.Equal(money, g.money);
+		p.To(29);
+		Assert.Equal(monthly, g.exp7[0]);
 		PlayUntilRelease(hw);
 		Assert.Equal(180, Release(g, "Monthly Cost"));
 		Assert.Equal(2, hw.releasestatus);
 		Assert.False(Ui.Find("Canvas/Release").activeSelf);
-		PlayUntilRelease(mmo);
-		Assert.Equal(180, Release(g, "Monthly Cost"));
-		Reviewed(mmo);
-		Assert.Contains(mmo, ProjectManager.me.ActiveMMO);
-		// No window reopens a released online game yet: open the release window as a scene would.
-		Ui.Find("Canvas/Release").SetActive(true);
-		Assert.Contains("Shut Down Game", Do("show Canvas/Release/Body/Panel/Actions"));
-		float money = g.money;
-		Do("click Canvas/Release/Body/Panel/Actions/Release");
-		Assert.Equal(3, mmo.releasestatus);
-		Assert.Equal(money, g.money);
 		NoException();
 	}
 
