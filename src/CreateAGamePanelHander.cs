@@ -62,17 +62,20 @@ public class CreateAGamePanelHander : MonoBehaviour {
 			label(kind, LocalizationManager.GetTermTranslation(kinds[WIPGame.type]));
 		}
 		WIPGame.name = namefield.text;
+		// An engine or hardware keeps no genre, theme or platform.
+		bool game = WIPGame.type == 0 || WIPGame.type == 3;
 		for (int i = 0; i < 2; i++)
 		{
-			WIPGame.genres[i] = (int)genres[i].value;
-			WIPGame.themes[i] = (int)themes[i].value;
-			label(genres[i], WIPGame.genres[i] < 0 ? none : staticglobs.genres[WIPGame.genres[i]]);
-			label(themes[i], WIPGame.themes[i] < 0 ? none : staticglobs.themes[WIPGame.themes[i]]);
+			WIPGame.genres[i] = game ? (int)genres[i].value : -1;
+			WIPGame.themes[i] = game ? (int)themes[i].value : -1;
+			label(genres[i], genres[i].value < 0 ? none : staticglobs.genres[(int)genres[i].value]);
+			label(themes[i], themes[i].value < 0 ? none : staticglobs.themes[(int)themes[i].value]);
 		}
 		for (int i = 0; i < 3; i++)
 		{
-			WIPGame.platforms[i] = platforms[i].value < 0 ? -1 : onsale[(int)platforms[i].value];
-			label(platforms[i], WIPGame.platforms[i] < 0 ? none : globs.completedHardware[WIPGame.platforms[i]].name);
+			int k = (int)platforms[i].value;
+			WIPGame.platforms[i] = game && k >= 0 ? onsale[k] : -1;
+			label(platforms[i], k < 0 ? none : globs.completedHardware[onsale[k]].name);
 			WIPGame.adsliders[i] = (int)ads[i].value;
 			label(ads[i], LocalizationManager.GetTermTranslation("Ad Level") + " " + WIPGame.adsliders[i]);
 		}
@@ -83,7 +86,7 @@ public class CreateAGamePanelHander : MonoBehaviour {
 		label(techlevel, LocalizationManager.GetTermTranslation("Tech Level") + " " + WIPGame.TechLevel);
 		label(team, LocalizationManager.GetTermTranslation("Team " + (team.value + 1)));
 		label(length, length.value + " " + LocalizationManager.GetTermTranslation("Days"));
-		startbutton.interactable = WIPGame.type == 1 || WIPGame.type == 2 || !noengine && WIPGame.genres[0] >= 0 && WIPGame.themes[0] >= 0 && WIPGame.platforms[0] >= 0;
+		startbutton.interactable = !game || !noengine && WIPGame.genres[0] >= 0 && WIPGame.themes[0] >= 0 && WIPGame.platforms[0] >= 0;
 	}
 
 	void label(Slider s, string text)

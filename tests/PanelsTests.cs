@@ -135,11 +135,11 @@ public class PanelsTests
 			Do("set Canvas/CreateGame/Body/" + slot + " 1");
 		}
 		Assert.Empty(ProjectManager.me.team1Queue);
-		// Hardware needs none of them, and gets its market: the stock platforms' average today and
-		// its tech level's custom sensitivities.
-		Start("OwnGame", "Kind 2", "Genre1 -1", "TechLevel 3", "Team 1");
+		// Hardware needs none of them and keeps none, and gets its market: the stock platforms'
+		// average today and its tech level's custom sensitivities.
+		Start("OwnGame", "Kind 2", "TechLevel 3", "Team 1");
 		Project box = ProjectManager.me.team2Queue.Peek();
-		Assert.Equal(2, box.type);
+		Assert.Equal(new[] { -1, -1 }, box.genres);
 		List<Project> stock = g.completedHardware.FindAll(h => h.startDate <= g.day && h.endDate >= g.day);
 		Assert.Equal(stock.Average(h => h.adjustedsaledatatoday), box.adjustedsaledatatoday, 2);
 		Assert.Equal(staticglobs.pricesenscustoms[2, 2], box.priceSensitivity[1]);
