@@ -220,7 +220,12 @@ public class Session
 		TextMeshProUGUI tmp = go.GetComponent<TextMeshProUGUI>();
 		Text text = go.GetComponent<Text>();
 		string t = tmp != null ? tmp.text : text != null ? text.text : null;
-		if (t != null)
+		Graphic tg = tmp != null ? tmp : text;
+		if (t != null && tg.color.a * tg.tint.a == 0)
+		{
+			sb.Append(" [hidden]");
+		}
+		else if (t != null)
 		{
 			sb.Append(" \"").Append(t.Replace("\n", " | ")).Append('"');
 		}

@@ -265,6 +265,7 @@ public class GameJobsTests
 		Assert.False(__MessageHandler.me.inprog);
 		Assert.Equal(0f, __MessageHandler.me.box.preferredHeight);
 		Assert.False(Ui.Find("Canvas/Notice/Frame").GetComponent<Image>().enabled);
+		Assert.EndsWith("Text [hidden]\n", p.Do("show Canvas/Notice/Frame/Text"));
 	}
 
 	[Fact]

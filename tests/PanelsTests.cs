@@ -76,9 +76,10 @@ public class PanelsTests
 		Do("click Canvas/Releases/Body/List/" + m.Groups[1].Value);
 	}
 
-	// The review window shows the project's six scores; then the player closes it.
+	// The review window fades in the project's six scores; then the player closes it.
 	void Reviewed(Project pr)
 	{
+		Do("wait 4");
 		string s = Do("show Canvas/Review");
 		for (int i = 0; i < 6; i++)
 		{
