@@ -259,12 +259,32 @@ public class Session
 				sb.Append(" " + F(v.y));
 			}
 		}
+		// The office is watched through its camera and avatars: where they are, and what they do.
+		Camera cam = go.GetComponent<Camera>();
+		if (cam != null)
+		{
+			sb.Append(" camera at " + P(go.transform.position) + " size=" + F(cam.orthographicSize));
+		}
+		if (go.GetComponent<EmployeeAvatarHandler>() != null)
+		{
+			Animator an = go.GetComponentInChildren<Animator>();
+			sb.Append(" at " + P(go.transform.position));
+			foreach (string flag in new[] { "Sitting", "standing", "Talking" })
+			{
+				sb.Append(an != null && an.GetBool(flag) ? " " + flag : "");
+			}
+		}
 		sb.Append('\n');
 		for (int i = 0; i < go.transform.childCount; i++)
 		{
 			GameObject c = go.transform.GetChild(i).gameObject;
 			Show(c, path + "/" + Name(c), sb);
 		}
+	}
+
+	static string P(Vector3 v)
+	{
+		return "(" + F(v.x) + ", " + F(v.y) + ", " + F(v.z) + ")";
 	}
 
 	static string F(float v)

@@ -171,7 +171,7 @@ public class PeopleTests
 		Assert.Contains("\"E2\"", Do("show Loc1/Desk2/Canvas/Tag/Name"));
 		EmployeeAvatarHandler a = g.EmployeeData[0].av, b = g.EmployeeData[1].av;
 		Vector3 chair = b.transform.position;
-		Assert.True(b.anim.GetBool("Sitting"));
+		Assert.Contains("Desk2/Avatar at (2, 0, 0) Sitting\n", Do("show Loc1/Desk2/Avatar"));
 		// Both get up at once (patience is random), and team 1 works, making skill bubbles.
 		a.patience = b.patience = 10;
 		ProjectManager.me.team1Queue.Enqueue(new Project { endDate = 90 });
