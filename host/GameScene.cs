@@ -235,6 +235,10 @@ public static class GameScene
 				AverageGameRatingChartHandler c = p.AddComponent<AverageGameRatingChartHandler>();
 				c.grph = g;
 				c.ser = ser;
+				// Ratings run 0 to 10; the axis is labelled from that range.
+				g.yAxis.AxisMaxValue = 10;
+				g.yAxis.AxisNumTicks = 6;
+				g.yAxis.SetLabelsUsingMaxMin = true;
 			}
 		});
 

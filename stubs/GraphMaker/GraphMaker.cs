@@ -1,4 +1,4 @@
-// Stand-in for Graph Maker (WMG_*): holds series and axis labels; draws nothing. Refresh fits the y axis to the line series when asked.
+// Stand-in for Graph Maker (WMG_*): holds series and axis labels; draws nothing. Refresh labels the y axis over its range, fitted to the line series when asked.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -34,11 +34,12 @@ public class WMG_Axis_Graph : MonoBehaviour
 
 	public void Init() { }
 
-	// With auto growth and SetLabelsUsingMaxMin, the y axis spans the series' values and gets
-	// AxisNumTicks evenly spaced labels, numbers in the current culture ("#,0.##").
+	// With SetLabelsUsingMaxMin the y axis gets AxisNumTicks evenly spaced labels from its min to
+	// its max, numbers in the current culture ("#,0.##"); with auto growth it first spans the series' values.
 	public void Refresh()
 	{
-		if (!yAxis.SetLabelsUsingMaxMin || !(yAxis.MinAutoGrow || yAxis.MinAutoShrink || yAxis.MaxAutoGrow || yAxis.MaxAutoShrink)) return;
+		if (!yAxis.SetLabelsUsingMaxMin) return;
+		bool auto = yAxis.MinAutoGrow || yAxis.MinAutoShrink || yAxis.MaxAutoGrow || yAxis.MaxAutoShrink;
 		bool any = false;
 		float min = 0f, max = 0f;
 		foreach (WMG_Series s in lineSeries)
@@ -48,9 +49,14 @@ public class WMG_Axis_Graph : MonoBehaviour
 				if (!any || p.y > max) max = p.y;
 				any = true;
 			}
-		if (!any) return;
-		yAxis.AxisMinValue = min;
-		yAxis.AxisMaxValue = max;
+		if (auto && !any) return;
+		if (auto)
+		{
+			yAxis.AxisMinValue = min;
+			yAxis.AxisMaxValue = max;
+		}
+		min = yAxis.AxisMinValue;
+		max = yAxis.AxisMaxValue;
 		yAxis.axisLabels.Clear();
 		int n = yAxis.AxisNumTicks;
 		for (int i = 0; i < n; i++)
