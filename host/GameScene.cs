@@ -317,6 +317,8 @@ public static class GameScene
 		for (int i = 0; i < 3; i++)
 		{
 			sliders[i] = Ui.Slider(parent, n[i], 0, 1, false, changed == null ? null : v => changed());
+			// Without a handler they only display the shares.
+			sliders[i].interactable = changed != null;
 			texts[i] = Ui.Label(sliders[i].gameObject, "Percent");
 		}
 	}

@@ -114,12 +114,12 @@ public class Session
 			{
 				Slider s = go.GetComponent<Slider>();
 				InputField f = go.GetComponent<InputField>();
-				why = s == null && f == null ? "not a slider or input: " : null;
-				if (s != null)
+				why = s == null && f == null ? "not a slider or input: " : !(s != null ? s : (Selectable)f).interactable ? "disabled: " : null;
+				if (why == null && s != null)
 				{
 					s.value = float.Parse(a[2], CultureInfo.InvariantCulture);
 				}
-				else if (f != null)
+				else if (why == null)
 				{
 					f.text = a[2];
 				}
