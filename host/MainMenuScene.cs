@@ -104,7 +104,7 @@ public static class MainMenuScene
 		GameObject audio = Ui.Obj(options, "Sound");
 		sm.mv = Ui.Slider(audio, "Music", 0, 20, true, v => sm.sliderupdate());
 		sm.ev = Ui.Slider(audio, "Effects", 0, 20, true, v => sm.sliderupdate());
-		Ui.Slider(options, "UIScale", 0, 1, false, ui.store);
+		sm.us = Ui.Slider(options, "UIScale", 0, 1, false, ui.store);
 		GameObject resetConfirm = Ui.Obj(settings, "ResetConfirm", false);
 		Change(options, "ResetPrefs", "Reset all settings", resetConfirm, options);
 

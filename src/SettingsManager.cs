@@ -91,6 +91,7 @@ public class SettingsManager : MonoBehaviour
 		// 20.
 		this.ev.value = 20f * this.sev;
 		this.mv.value = 20f * num;
+		this.us.value = PlayerPrefs.GetFloat("uiscale");
 		this.aa.text = LocalizationManager.GetTermTranslation(this.aaoptions[this.saa]);
 		this.af.text = LocalizationManager.GetTermTranslation(this.afoptions[this.saf]);
 		int num2 = 0;
@@ -500,6 +501,8 @@ public class SettingsManager : MonoBehaviour
 	public Slider mv;
 
 	public Slider ev;
+
+	public Slider us;
 
 	private Resolution currentres;
 

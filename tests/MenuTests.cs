@@ -235,6 +235,7 @@ public class MenuTests
 		Assert.Equal(10f, Ui.Find(Options + "Sound/Music").GetComponent<Slider>().value);
 		Assert.Equal(5f, Ui.Find(Options + "Sound/Effects").GetComponent<Slider>().value);
 		Assert.Equal(0.25f, Ui.Find("Canvas").GetComponent<CanvasScaler>().matchWidthOrHeight);
+		Assert.Equal(0.25f, Ui.Find(Options + "UIScale").GetComponent<Slider>().value);
 		Assert.Equal(res, Text(p, Gr + "Resolution/Text"));
 		Do(p, "click " + Options + "ResetPrefs", "click Canvas/Settings/ResetConfirm/Yes", "click Canvas/Main/Buttons/Settings");
 		Assert.Equal("Off", Text(p, Gr + "AntiAliasing/Value"));
