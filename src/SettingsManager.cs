@@ -214,6 +214,7 @@ public class SettingsManager : MonoBehaviour
 		this.sfs = true;
 		Screen.SetResolution(this.wantedResX, this.wantedResY, this.sfs);
 		Screen.fullScreen = true;
+		this.fs.text = LocalizationManager.GetTermTranslation(this.fsvsoptions[1]);
 		PlayerPrefs.SetInt("_WIDTH", this.wantedResX);
 		PlayerPrefs.SetInt("_HEIGHT", this.wantedResY);
 		this.currentResolutionText.text = this.wantedResX + "x" + this.wantedResY;

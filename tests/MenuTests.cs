@@ -224,8 +224,10 @@ public class MenuTests
 		Assert.Equal("8X", Text(p, Gr + "AntiAliasing/Value"));
 		Assert.Equal("Off", Text(p, Gr + "AnisotropicFiltering/Value"));
 		string res = Text(p, "Canvas/Settings/Resolutions/Viewport/Content/ResolutionButton(Clone)#3/Text");
-		Do(p, "click Canvas/Settings/Resolutions/Viewport/Content/ResolutionButton(Clone)#3", "click " + Gr + "Fullscreen/Right",
-			"click Canvas/Settings/Back", "quit");
+		// Fullscreen off, then a resolution, which turns it on again, then off.
+		Do(p, "click " + Gr + "Fullscreen/Right", "click Canvas/Settings/Resolutions/Viewport/Content/ResolutionButton(Clone)#3");
+		Assert.Equal("Enabled", Text(p, Gr + "Fullscreen/Value"));
+		Do(p, "click " + Gr + "Fullscreen/Right", "click Canvas/Settings/Back", "quit");
 		p.Restart();
 		Do(p, "wait 1", "click Canvas/Main/Buttons/Settings");
 		Assert.Equal("8X", Text(p, Gr + "AntiAliasing/Value"));
