@@ -317,6 +317,8 @@ public class EmployeeAvatarHandler : MonoBehaviour, IHandleMessage<UnitNavigatio
 		{
 			Avatars[i].SetActive(false);
 		}
+		// Switched off, so that its building shown again does not mark it (OnEnable) for fix().
+		enabled = false;
 	}
 	public bool oneanddone = false;
 	void OnEnable()

@@ -311,6 +311,8 @@ public class PeopleTests
 		Assert.DoesNotContain("Buy", Do("show Canvas/Location"));
 		Do("wait 1");
 		Do("click Canvas/Location/Right");
+		// The switch after a purchase rebuilds avatars; the bought location's empty desks stay empty.
+		Assert.False(Ui.Find("Loc2/Desk1/Avatar/Model1").activeSelf);
 		loc = Do("show Canvas/Location");
 		Assert.Contains("Austin, TX", loc);
 		Assert.Contains("Purchase [button disabled]", loc);
