@@ -194,6 +194,14 @@ public class PeopleTests
 		// Bubbles go back to the pool and are reused: two a day made over weeks, a handful exist.
 		int made = (Do("show Office/Bubbles") + Do("show Loc1")).Split("Bubble(Clone)").Length - 1;
 		Assert.InRange(made, 1, 4);
+		// A bubble in flight when its building is hidden still ends and goes back to the pool.
+		for (int i = 0; i < 100 && desk.childCount == 1; i++)
+		{
+			Do("wait 0.05");
+		}
+		Do("click Canvas/Location/Right");
+		Do("wait 2");
+		Assert.Equal(1, desk.childCount);
 		NoErrors();
 	}
 

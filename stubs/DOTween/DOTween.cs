@@ -1,5 +1,6 @@
-// Stand-in for DOTween (DG.Tweening): each tween runs on a hidden component of its target, on scaled engine time.
+// Stand-in for DOTween (DG.Tweening): tweens run on the engine clock (scaled time) whatever their target's active state; a destroyed target's tween stops.
 using System;
+using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -11,7 +12,9 @@ namespace DG.Tweening
 
 	public class Tween
 	{
+		internal static List<Tween> running = new List<Tween>();
 		public TweenCallback onComplete;
+		internal UnityEngine.Object target;
 		internal Ease ease;
 		internal float duration, elapsed;
 		internal Action<float> apply;
@@ -26,38 +29,35 @@ namespace DG.Tweening
 			if (onComplete != null) onComplete();
 			return true;
 		}
+
+		// Each engine frame, after the Updates.
+		internal static void Tick(float dt)
+		{
+			foreach (Tween t in running.ToArray())
+				if (!t.target || t.Step(dt)) running.Remove(t);
+		}
 	}
 
 	public class Tweener : Tween { }
 
-	internal class TweenRunner : MonoBehaviour
-	{
-		internal Tween tween;
-
-		void Update()
-		{
-			if (tween.Step(Time.deltaTime)) Destroy(this);
-		}
-	}
-
 	public static class ShortcutExtensions
 	{
-		static Tweener Run(GameObject target, float from, float to, float duration, Action<float> set)
+		static Tweener Run(Component target, float from, float to, float duration, Action<float> set)
 		{
-			var t = new Tweener { duration = duration };
+			var t = new Tweener { duration = duration, target = target };
 			t.apply = k => set(from + (to - from) * k);
-			target.AddComponent<TweenRunner>().tween = t;
+			Tween.running.Add(t);
 			return t;
 		}
 
 		public static Tweener DOLocalMoveY(this Transform target, float endValue, float duration)
 		{
-			return Run(target.gameObject, target.localPosition.y, endValue, duration, y => { Vector3 p = target.localPosition; p.y = y; target.localPosition = p; });
+			return Run(target, target.localPosition.y, endValue, duration, y => { Vector3 p = target.localPosition; p.y = y; target.localPosition = p; });
 		}
 
 		public static Tweener DOFade(this Graphic target, float endValue, float duration)
 		{
-			return Run(target.gameObject, target.color.a, endValue, duration, a => { Color c = target.color; c.a = a; target.color = c; });
+			return Run(target, target.color.a, endValue, duration, a => { Color c = target.color; c.a = a; target.color = c; });
 		}
 	}
 

@@ -391,6 +391,7 @@ namespace UnityEngine
 				}
 			foreach (MonoBehaviour m in Live())
 				if (m.started && Running(m)) Run(m, "Update");
+			DG.Tweening.Tween.Tick(Time.deltaTime);
 			if (Time.timeScale > 0)
 				foreach (Inv i in invokes.ToArray())
 				{
