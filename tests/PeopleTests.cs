@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Employees, training, office avatars, loans and locations, played through the host.
+/// Employees, training, office avatars and locations, played through the host.
 /// </summary>
 public class PeopleTests
 {
@@ -267,34 +267,6 @@ public class PeopleTests
 		Assert.Equal(0, walked.location);
 		Assert.Equal(walked.gameObject, spots[2].reservedfor);
 		Assert.True(g.EmployeeData[3].av.anim.GetBool("Sitting"));
-		NoErrors();
-	}
-
-	[Fact]
-	public void LoansPayOutArePaidOnTheirDayAndRepaid()
-	{
-		Company(0, 100);
-		Do("click Canvas/Manage/Loans");
-		Do("click Canvas/Loans/Loan2/Button");
-		int d = g.day;
-		Assert.Equal(1600, g.money);
-		string box = Do("show Canvas/Loans/Loan2");
-		Assert.Contains("Due: $1,750K", box);
-		Assert.Contains("Repay\"", box);
-		Assert.Contains("Button [button disabled]", box);
-		WaitDay(d + 27);
-		Assert.Equal(1750, g.loanRemaining[1]);
-		float before = g.money;
-		WaitDay(d + 28);
-		Assert.Equal(1750 - 1750 / 12f, g.loanRemaining[1], 2);
-		Assert.True(before - g.money >= 1750 / 12f - .01f);
-		Do("click Canvas/Loans/Loan1/Button");
-		Assert.Contains("Button [button]", Do("show Canvas/Loans/Loan2"));
-		before = g.money;
-		Do("click Canvas/Loans/Loan2/Button");
-		Assert.False(g.loanOut[1]);
-		Assert.Equal(before - (1750 - 1750 / 12f), g.money, 2);
-		Assert.Contains("Accept", Do("show Canvas/Loans/Loan2"));
 		NoErrors();
 	}
 

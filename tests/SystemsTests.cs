@@ -45,6 +45,11 @@ public class SystemsTests
 		Assert.Equal(600f - 1 - 50, G.money);
 		Assert.Equal(550f, G.loanRemaining[0]);
 		Assert.Equal(50f, G.exp4[0]);
+		// Short of the balance, the repay button is off.
+		p.Do("click Canvas/TopBar/Speed/Pause");
+		string box = p.Do("show Canvas/Loans/Loan1");
+		Assert.Contains("Due: $550K", box);
+		Assert.Contains("Button [button disabled]", box);
 
 		// The second loan pays for repaying the first at once; the second runs its year out.
 		p.Do("click Canvas/Loans/Loan2/Button");
