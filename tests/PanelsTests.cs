@@ -6,7 +6,7 @@ using Xunit;
 
 /// <summary>
 /// Issue 5's panels played through the host: stat shares, sequel list, about panel, the three
-/// releases and their reviews, a tech level 0 game, a certification.
+/// releases and their reviews, a tech level 0 game.
 /// </summary>
 public class PanelsTests
 {
@@ -277,34 +277,5 @@ public class PanelsTests
 		// The fault sat in one flavour roll in five per review: score it more times to reach it.
 		for (int i = 0; i < 30; i++)
 			ReleasedProjectHandler.reviewGame(t0);
-	}
-
-	[Fact]
-	public void CertificationKeepsTheEmployeeAwayTheDaysShown()
-	{
-		_main g = NewCompany();
-		g.money = 500;
-		Do("click Canvas/TopBar/Speed/Pause");
-		Do("click Canvas/Manage/Employees");
-		Do("click Canvas/Employees/All/List/Row(Clone)/TrainArea/Box/Train");
-		// Stat 3 (online) was out of range of the time table.
-		Do("click Canvas/Employees/Train/Panel/CertifyOnline");
-		Match m = Regex.Match(Do("show Canvas/Employees/Certify/Panel/Attempt"), "(\\d+) Days - \\$(\\d+)K");
-		Assert.True(m.Success);
-		EmployeeData boss = g.EmployeeData[0];
-		float money = g.money;
-		int day = g.day;
-		Do("click Canvas/Employees/Certify/Panel/Attempt");
-		Assert.Equal(money - int.Parse(m.Groups[2].Value), g.money);
-		Assert.Equal(day + int.Parse(m.Groups[1].Value), boss.awayuntil);
-		Do("click Canvas/TopBar/Speed/Fast");
-		for (int i = 0; i < 200 && g.day < boss.awayuntil; i++)
-		{
-			Assert.True(boss.isaway && boss.certifiying);
-			Do("wait 0.3");
-		}
-		Do("wait 3");
-		Assert.False(boss.isaway || boss.certifiying);
-		NoException();
 	}
 }

@@ -116,6 +116,9 @@ public class PeopleTests
 	public void TrainCertifyTrainTeamAndComeBack()
 	{
 		Company(3, 1000);
+		// Team 2 (E4 alone) makes a game, but not while E4 is away.
+		Project game = new Project { endDate = 100 };
+		ProjectManager.me.team2Queue.Enqueue(game);
 		Do("click Canvas/Manage/Employees");
 		Do("click " + Rows + "#4/Team2");
 		Do("click " + Rows + "#2/TrainArea/Box/Train");
@@ -134,7 +137,7 @@ public class PeopleTests
 		Assert.Contains("Train [button disabled]", Do("show " + Rows + "#2/TrainArea/Box/Train"));
 
 		Do("click " + Rows + "#3/TrainArea/Box/Train");
-		Do("click Canvas/Employees/Train/Panel/CertifyEngine");
+		Do("click Canvas/Employees/Train/Panel/CertifyOnline");
 		Assert.Contains("14 Days - $100K", Do("show Canvas/Employees/Certify/Panel/Attempt/Text"));
 		Do("click Canvas/Employees/Certify/Panel/Attempt");
 		Assert.Equal(836, g.money);
@@ -152,10 +155,14 @@ public class PeopleTests
 		Assert.True(e4.isaway);
 		Assert.Equal(.59f, e4.stats[3], 3);
 		Assert.Equal(start + 14, e4.awayuntil);
+		int points = game.generatedPoints[0];
 
+		WaitDay(start + 14);
+		Assert.Equal(points, game.generatedPoints[0]);
 		WaitDay(start + 27);
 		Assert.True(e2.isaway);
-		Assert.False(e4.isaway || g.EmployeeData[2].isaway);
+		Assert.False(e4.isaway || g.EmployeeData[2].isaway || g.EmployeeData[2].certifiying);
+		Assert.True(game.generatedPoints[0] > points);
 		// checkdate runs for a day at that day's end, when the clock moves past it.
 		WaitDay(start + 29);
 		Assert.False(e2.isaway || e2.training);

@@ -3,8 +3,8 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The game's systems (issue 4) played through the host: money, loans, projects, training, fans,
-/// sales, the bankrupt panel, and a loaded game's queues.
+/// The game's systems (issue 4) played through the host: money, loans, projects, fans, sales, the
+/// bankrupt panel, and a loaded game's queues.
 /// </summary>
 public class SystemsTests
 {
@@ -129,34 +129,6 @@ public class SystemsTests
 		Assert.Contains(online, pm.ActiveMMO);
 		Assert.Equal(2, pm.releasepanel.panelnum);
 		Assert.Contains("\"World\"", p.Do("show Canvas/Release/Body/Panel/Header"));
-	}
-
-	[Fact]
-	public void TrainedEmployeeIsBackOnTheDayTrainingEnds()
-	{
-		Play p = Play.NewCompany();
-		Project game = Queued("Quest", 0, 100);
-		ProjectManager.me.team1Queue.Enqueue(game);
-		p.To(3);
-		string row = "Canvas/Employees/All/List/Row(Clone)/TrainArea/Box/Train";
-		p.Do("click Canvas/Manage/Employees");
-		p.Do("click " + row);
-		p.Do("click Canvas/Employees/Train/Panel/TrainDev");
-		p.Do("click Canvas/Employees/TrainStat/Panel/Textbook");
-		EmployeeData ann = G.EmployeeData[0];
-		Assert.True(ann.isaway);
-		Assert.Equal(ann.startaway + 7, ann.awayuntil);
-		Assert.Contains("[button disabled]", p.Do("show " + row));
-		int points = game.generatedPoints[1];
-		p.To(ann.awayuntil);
-		Assert.True(ann.isaway);
-		Assert.Equal(points, game.generatedPoints[1]);
-		p.To(ann.awayuntil + 1);
-		Assert.False(ann.isaway || ann.training);
-		Assert.True(game.generatedPoints[1] > points);
-		p.Do("click Canvas/Employees/Bar/Close");
-		p.Do("click Canvas/Manage/Employees");
-		Assert.Contains("[button]", p.Do("show " + row));
 	}
 
 	[Fact]
