@@ -208,7 +208,7 @@ public class GameJobsTests
 	}
 
 	[Fact]
-	public void ConventionsBringFansOnlyFromTheirUnlockYears()
+	public void ConventionsBringFansOnlyFromTheirUnlockYearsAndFansAgeAtYearEnd()
 	{
 		Play p = NewCompany();
 		Years(32);
@@ -220,10 +220,20 @@ public class GameJobsTests
 			G.day = days[i] - 2;
 			G.lastevent = G.day;
 			float fans = fanManager.me.getTotalFanCount();
+			// A booth's fans wait for the flush at the month's start.
+			p.To(days[i] + 1);
+			Assert.Equal(fans, fanManager.me.getTotalFanCount());
 			p.To(days[i] + 15);
 			Assert.Equal(i >= 3, fanManager.me.getTotalFanCount() > fans);
 			Assert.Equal(i >= 3, G.exp7[days[i] / 336] > 0);
 		}
+		// At the year's end the fans who joined at 12 (group 0, rating 0) are 13, and none leave.
+		float all = fanManager.me.getTotalFanCount();
+		int young = G.fansarray[12];
+		G.day = G.lastevent = 336 * 31 - 2;
+		p.To(336 * 31 + 1);
+		Assert.True(young > 0 && G.fansarray[12] == 0 && G.fansarray[13] == young);
+		Assert.Equal(all, fanManager.me.getTotalFanCount());
 	}
 
 	[Fact]

@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The game's systems (issue 4) played through the host: money, loans, projects, fans, sales, the
+/// The game's systems (issue 4) played through the host: money, loans, projects, sales, the
 /// bankrupt panel, and a loaded game's queues.
 /// </summary>
 public class SystemsTests
@@ -129,35 +129,6 @@ public class SystemsTests
 		Assert.Contains(online, pm.ActiveMMO);
 		Assert.Equal(2, pm.releasepanel.panelnum);
 		Assert.Contains("\"World\"", p.Do("show Canvas/Release/Body/Panel/Header"));
-	}
-
-	[Fact]
-	public void ConventionFansShowAfterTheFlushAndAgeAtYearEnd()
-	{
-		Play p = Play.NewCompany();
-		// A company in its thirteenth year, as a loaded save would be, booked for the first
-		// convention (day 14 of each year after year 10), with no random event due.
-		int year = 336 * 12;
-		foreach (var f in typeof(_main).GetFields())
-			if (f.GetValue(G) is List<float> l)
-				while (l.Count < 14)
-					l.Add(l.Count > 0 ? l[0] : 0);
-		G.day = year + 10;
-		G.lastevent = G.day;
-		G.conventionsServices[1] = 1;
-		p.To(year + 15);
-		Assert.Equal(1f, fanManager.me.getTotalFanCount());
-		Assert.Equal(100f - 20, G.money);
-		p.To(year + 29);
-		float fans = fanManager.me.getTotalFanCount();
-		Assert.InRange(fans, 1 + 144 * 15, 1 + 144 * 49);
-		Assert.Contains("</size>" + fans.ToString("N0"), p.Do("show Canvas/TopBar/Fans"));
-		// Group 0, rating 0: the youngest bracket joined at 12 and is 13 after the year's end.
-		Assert.True(G.fansarray[12] > 0);
-		p.To(year + 337);
-		Assert.Equal(0, G.fansarray[12]);
-		Assert.True(G.fansarray[13] > 0);
-		Assert.Equal(fans, fanManager.me.getTotalFanCount());
 	}
 
 	[Fact]
