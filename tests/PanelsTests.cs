@@ -32,8 +32,8 @@ public class PanelsTests
 		Assert.DoesNotContain("Exception", log + p.errors);
 	}
 
-	// A project as a save holds it (nothing in the game sets these yet): a genre, a theme, a
-	// platform of tech level 0 or 1 and an engine the company owns; two days long.
+	// A project as a save holds it: a genre, a theme, a platform of tech level 0 or 1 and an
+	// engine the company owns; two days long.
 	static Project Proj(_main g, string name, int type, int tech)
 	{
 		if (g.completedGameEngines.Count == 0)
@@ -232,8 +232,8 @@ public class PanelsTests
 		_main g = NewCompany();
 		g.money = 2000;
 		Project game = Proj(g, "Quest", 0, 1), hw = Proj(g, "Box", 2, 1), mmo = Proj(g, "World", 3, 1);
-		// Nothing sets the ad sliders yet. A game pays 33 + 50 from its table; hardware and online
-		// games 30 + 150 from globs.hardwareCost (the game table would give 65).
+		// A game pays 33 + 50 from its table; hardware and online games 30 + 150 from
+		// globs.hardwareCost (the game table would give 65).
 		game.adsliders = new[] { 2, 1, 0 };
 		hw.adsliders = new[] { 1, 1, 0 };
 		mmo.adsliders = new[] { 1, 1, 0 };
