@@ -145,11 +145,11 @@ public class ReleasedProjectHandler : MonoBehaviour
 		else
 		{
 			int num5 = num4 - t.TechLevel;
-			num4 = Mathf.Min(4, num4);
+			num5 = Mathf.Min(4, num5);
 			boughttechlevelwasilled = true;
 			for (int m = 0; m < t.reviewScores.Length; m++)
 			{
-				t.reviewScores[m] -= (float)num4 * 0.25f;
+				t.reviewScores[m] -= (float)num5 * 0.25f;
 			}
 		}
 		int num6 = 0;
@@ -237,7 +237,7 @@ public class ReleasedProjectHandler : MonoBehaviour
 		print("Post stat dist " + t.reviewScores[0]);
 		for (int num15 = 0; num15 < t.reviewScores.Length; num15++)
 		{
-			if (num8 >= ReleasedProjectHandler.techreqs[Mathf.Max(0, t.TechLevel - 1)])
+			if (t.generatedPoints[0] >= ReleasedProjectHandler.techreqs[Mathf.Max(0, t.TechLevel - 1)])
 			{
 				t.reviewScores[num15] += 1.25f;
 			}
@@ -292,7 +292,7 @@ public class ReleasedProjectHandler : MonoBehaviour
 			{
 				num17++;
 			}
-			if (t.genres[1] == globs.genresused[num20])
+			if (t.genres[1] != t.genres[0] && t.genres[1] == globs.genresused[num20])
 			{
 				num18++;
 			}
@@ -450,7 +450,7 @@ public class ReleasedProjectHandler : MonoBehaviour
 		// against itself. They are stamped with today's day.
 		globs.genresused.Add(t.genres[0]);
 		globs.whengenreused.Add(globs.day);
-		if (t.genres[1] >= 0)
+		if (t.genres[1] >= 0 && t.genres[1] != t.genres[0])
 		{
 			globs.genresused.Add(t.genres[1]);
 			globs.whengenreused.Add(globs.day);

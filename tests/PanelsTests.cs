@@ -278,4 +278,43 @@ public class PanelsTests
 		for (int i = 0; i < 30; i++)
 			ReleasedProjectHandler.reviewGame(t0);
 	}
+
+	// The first critic's score of pr, rolled from one seed, after used earlier releases of its
+	// first genre.
+	static float Score(_main g, Project pr, int used = 0)
+	{
+		g.genresused.Clear();
+		g.whengenreused.Clear();
+		for (int i = 0; i < used; i++)
+		{
+			g.genresused.Add(pr.genres[0]);
+			g.whengenreused.Add(g.day);
+		}
+		Random.InitState(7);
+		ReleasedProjectHandler.reviewGame(pr);
+		return pr.reviewScores[0];
+	}
+
+	[Fact]
+	public void ReviewsWeighTheTechGapTheTechPointsAndALoneGenreOnce()
+	{
+		_main g = NewCompany();
+		Project pr = Proj(g, "Quest", 0, 3);
+		g.completedGameEngines[0].TechLevel = 5;
+		pr.generatedPoints = new[] { 79, 500, 0, 0 };
+		float s = Score(g, pr);
+		// A lone genre is recorded once, and that earlier use counts once against the next game.
+		Assert.Equal(new List<int> { 1 }, g.genresused);
+		Assert.Equal(s - 1 / 2.1f, Score(g, pr, 1), 3);
+		// 80 tech points meet level 3's need: no shortfall of 2.25 - 2 * 79/80 and the full bonus
+		// of 1.25, not 79/80/3.
+		pr.generatedPoints[0] = 80;
+		Assert.Equal(s + .275f + 1.25f - 79f / 240, Score(g, pr), 3);
+		// A level-6 second platform: the loss of the 1.5 bonus, 0.25 for each of the 3 levels of the
+		// gap and the engine's 0.95 for lagging behind it.
+		float fit = Score(g, pr);
+		pr.platforms[1] = g.completedHardware.FindIndex(h => h.TechLevel == 6);
+		Assert.Equal(fit - 1.5f - .75f - .95f, Score(g, pr), 3);
+		NoException();
+	}
 }
