@@ -391,6 +391,10 @@ public class GameJobsTests
 		Assert.True(Shown(p, "Canvas/Review"));
 		Do(p, "click Canvas/TopBar/Menu");
 		Assert.Contains("YOUR_ACHIEVEMENT_ID_3", Do(p, "click Canvas/GameMenu/Body/Achievements"));
+		// A sign-in the player asks for again reports its result to the caller's handler.
+		SA.Common.Models.Result signin = null;
+		Ash.Online.OnlineManager.InitGameServices(r => signin = r, true);
+		Assert.True(signin.IsSucceeded);
 	}
 
 	[Fact]

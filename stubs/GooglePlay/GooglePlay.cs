@@ -4,7 +4,11 @@ using System.Collections.Generic;
 
 namespace SA.Common.Models
 {
-	public class Result { }
+	public class Result
+	{
+		public readonly bool IsSucceeded;
+		public Result(bool succeeded) { IsSucceeded = succeeded; }
+	}
 }
 
 namespace SA.Common.Pattern
@@ -32,10 +36,13 @@ public class GooglePlayConnection : SA.Common.Pattern.Singleton<GooglePlayConnec
 {
 	static bool connected;
 
+	public static event Action<GooglePlayConnectionResult> ActionConnectionResultReceived;
+
 	public void Connect()
 	{
 		connected = true;
 		Console.WriteLine("Google Play: signed in");
+		ActionConnectionResultReceived?.Invoke(new GooglePlayConnectionResult { code = GP_ConnectionResultCode.SUCCESS });
 	}
 
 	public void Disconnect()

@@ -16,6 +16,8 @@ namespace Ash.Online
 
         private static bool gameServicesDeniedInit = false;
 
+        private static UnityAction<Result> resultHandler;
+
         public static void InitGameServices(UnityAction<Result> resultHandleAction, bool playerForced = false)
         {
             // After the first attempt, further connects happen only if playerForced is true, so an
@@ -25,6 +27,9 @@ namespace Ash.Online
                 return;
             }
             gameServicesDeniedInit = true;
+            resultHandler = resultHandleAction;
+            GooglePlayConnection.ActionConnectionResultReceived -= ActionConnectionResultRecieved;
+            GooglePlayConnection.ActionConnectionResultReceived += ActionConnectionResultRecieved;
             Singleton<GooglePlayConnection>.Instance.Connect();
         }
 
@@ -60,6 +65,7 @@ namespace Ash.Online
                     // Any result code outside the listed set throws.
                     throw new ArgumentOutOfRangeException();
             }
+            resultHandler(new Result(result.code == GP_ConnectionResultCode.SUCCESS));
         }
 
         public static bool GameServiceStatus()
