@@ -41,8 +41,8 @@ public class locationnavigator : MonoBehaviour {
 		// buildingReferences must sit on this object's grandparent.
 		br = transform.parent.parent.gameObject.GetComponent<buildingReferences> ();
 		me = this;
-		reload ();
 		currentlocation = 0;
+		reload ();
 		//positionretrieval
 		curloc = currentlocation;
 	}

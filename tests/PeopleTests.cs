@@ -313,6 +313,11 @@ public class PeopleTests
 		}
 		Assert.Contains("Bellevue, WA", Do("show Canvas/Location/Name"));
 		Assert.Equal(g.Locations[6].camerafov, maincam.me.orthographicSize);
+		// Enabled again, the navigator shows the first location, where its arrows now start.
+		locationnavigator.me.gameObject.SetActive(false);
+		locationnavigator.me.gameObject.SetActive(true);
+		Assert.Contains("Minneapolis", Do("show Canvas/Location/Name"));
+		Assert.Equal(g.Locations[0].camerapos, maincam.me.transform.localPosition);
 		NoErrors();
 	}
 }
