@@ -64,8 +64,7 @@ public class TopBarManager : MonoBehaviour
 		if (tutorialManager.stopall)
 			return;
 
-		// Seeds one zeroed slot for the first year of each ledger list if it is empty. exp9 is not
-		// seeded here, though it is appended to every year below.
+		// Seeds one zeroed slot for the first year of each ledger list if it is empty.
 		if (globs.day < 4)
 		{
 			if (globs.exp1.Count == 0)
@@ -78,6 +77,7 @@ public class TopBarManager : MonoBehaviour
 				globs.exp6.Add(0f);
 				globs.exp7.Add(0f);
 				globs.exp8.Add(0f);
+				globs.exp9.Add(0f);
 				globs.rev1.Add(0f);
 				globs.rev2.Add(0f);
 				globs.rev3.Add(0f);
@@ -205,8 +205,7 @@ public class TopBarManager : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Checks the flag once. If the save is not yet done, it waits 0.1s and ends without checking
-	/// again, so the resume depends on the save having finished synchronously.
+	/// Checks the flag every 0.1 real seconds until the save is done, then resumes.
 	/// </summary>
 	IEnumerator checkforsave()
 	{
@@ -219,7 +218,9 @@ public class TopBarManager : MonoBehaviour
 		}
 		else
 		{
-			yield return new WaitForSeconds(0.1f);
+			// The game is paused, so the wait counts real seconds.
+			yield return StartCoroutine(CoroutineUtil.WaitForRealSeconds(0.1f));
+			StartCoroutine(checkforsave());
 		}
 	}
 
