@@ -100,8 +100,8 @@ public class SavedGamesManager : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Loads the index only when the filenames tag exists. Any exception is swallowed, so a list
-	/// whose tag failed keeps its previous contents.
+	/// Loads the index only when the filenames tag exists. Any exception is swallowed, so when a tag
+	/// fails every list keeps its previous contents.
 	/// </summary>
 	public static void loaddata()
 	{
@@ -110,10 +110,15 @@ public class SavedGamesManager : MonoBehaviour
 			bool flag = ES2.Exists("filedata.txt?tag=filenames");
 			if (flag)
 			{
-				SavedGamesManager.filenames = ES2.LoadList<string>("filedata.txt?tag=filenames");
-				SavedGamesManager.filemetainfo = ES2.LoadList<string>("filedata.txt?tag=filemetainfo");
-				SavedGamesManager.saveslotnumber = ES2.Load<int>("filedata.txt?tag=saveslotnumber");
+				// All four tags are read before any list is replaced, so the parallel lists stay the
+				// same length.
+				var names = ES2.LoadList<string>("filedata.txt?tag=filenames");
+				var metainfo = ES2.LoadList<string>("filedata.txt?tag=filemetainfo");
+				int slotnumber = ES2.Load<int>("filedata.txt?tag=saveslotnumber");
 				SavedGamesManager.autosave = ES2.LoadList<bool>("filedata.txt?tag=autosave");
+				SavedGamesManager.filenames = names;
+				SavedGamesManager.filemetainfo = metainfo;
+				SavedGamesManager.saveslotnumber = slotnumber;
 			}
 		}
 		catch
