@@ -45,7 +45,7 @@ public class AverageGameRatingChartHandler : MonoBehaviour {
 			for (int i = 0; i < num; i++) {
 				
 				///start year details
-				float totalscore = 0.01f;
+				float totalscore = 0f;
 				float gamesreleased = 0;
 				float averagescore = 0f;
 				for (int j = 0; j < globs.completedVideoGames.Count; j++) {

@@ -371,7 +371,7 @@ public class GameJobsTests
 		Do(p, "click Canvas/Charts/Body/Tabs/Rating");
 		Assert.Contains("Graph x=[Y1 | Y2] y=[0 | 2 | 4 | 6 | 8 | 10]", p.Do("show Canvas/Charts/Body/RatingPanel/Graph"));
 		AverageGameRatingChartHandler r = Ui.Find("Canvas/Charts/Body/RatingPanel").GetComponent<AverageGameRatingChartHandler>();
-		Assert.Equal(8.01f, r.ser[0].pointValues[0].y, 3);
+		Assert.Equal(8f, r.ser[0].pointValues[0].y, 3);
 	}
 
 	[Fact]
