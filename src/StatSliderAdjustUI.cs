@@ -40,13 +40,13 @@ public class StatSliderAdjustUI : MonoBehaviour
                 SliderObj[i].value = 0.01f;
             }
             else {
-                // Example: 0.456 becomes 46, then 0.46.
+                // Example: 0.456 becomes 46, then 0.46; 0.004 rounds to 0 and is kept at 0.01.
                 float rounding = Mathf.RoundToInt(SliderObj[i].value * 100);
-                SliderObj[i].value = rounding / 100;
+                SliderObj[i].value = Mathf.Max(1, rounding) / 100;
             }
         }
 
-        // Rounding can turn a small value such as 0.004 into 0, so zero is replaced again here.
+        // Every value is above zero here, so each share below uses the sum the sliders keep.
         for (int i = 0; i < SliderObj.Length; i++) {
             if (SliderObj[i].value == 0)
             {
