@@ -154,6 +154,8 @@ public class ReleaseGamePanelManager : MonoBehaviour
                         pricestring = "$$";
                         break;
                 }
+                // The slider follows the corrected tier, so its callback stores that tier again.
+                pricepoint.value = WIPGame.priceRange;
                 pricepoint.transform.parent.gameObject.transform.GetChild(0).GetChild(0).GetChild(1).gameObject.GetComponent<TextMeshProUGUI>().text = pricestring;
                 buttontext.text = I2.Loc.LocalizationManager.GetTermTranslation("Release Game");
 
