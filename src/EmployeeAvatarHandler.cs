@@ -231,10 +231,13 @@ public class EmployeeAvatarHandler : MonoBehaviour, IHandleMessage<UnitNavigatio
 				print(message);
 				print("STUCK HELP " + gameObject.name);
 
-				// On any failed move, free the spot and teleport back to the chair rather than
-				// retry.
-				mycurrentpoint.arrived = false;
-				mycurrentpoint.occupied = false;
+				// On any failed move, free the spot unless another avatar has claimed it since, and
+				// teleport back to the chair rather than retry.
+				if (mycurrentpoint.reservedfor == gameObject)
+				{
+					mycurrentpoint.arrived = false;
+					mycurrentpoint.occupied = false;
+				}
 				resetseat();
 
 				break;
@@ -300,11 +303,12 @@ public class EmployeeAvatarHandler : MonoBehaviour, IHandleMessage<UnitNavigatio
         }
 	}
 	/// <summary>
-	/// Frees any claimed spot so other avatars can use it, then hides name, button and models.
+	/// Frees the spot this avatar still holds so other avatars can use it, then hides name, button
+	/// and models.
 	/// </summary>
 	public void disable()
 	{
-		if(mycurrentpoint != null)
+		if(mycurrentpoint != null && mycurrentpoint.reservedfor == gameObject)
         {
 			mycurrentpoint.occupied = false;
 			mycurrentpoint.arrived = false;
