@@ -37,8 +37,7 @@ public class SettingsManager : MonoBehaviour
 
 	public void loadSettings()
 	{
-		bool flag = PlayerPrefs.HasKey("customSettings");
-		if (flag)
+		if (PlayerPrefs.HasKey("customSettings"))
 		{
 			// saa and saf are used below as array indices, so a stored value outside aaoptions or
 			// afoptions would throw.
@@ -49,32 +48,28 @@ public class SettingsManager : MonoBehaviour
 			// A missing _SFS or _SVS key defaults to on.
 			this.sfs = PlayerPrefs.GetInt("_SFS", 1) == 1;
 			this.svs = PlayerPrefs.GetInt("_SVS", 1) == 1;
-			int @int = PlayerPrefs.GetInt("_WIDTH");
-			int int2 = PlayerPrefs.GetInt("_HEIGHT");
-			bool flag2 = int2 < 240;
-			if (flag2)
+			int width = PlayerPrefs.GetInt("_WIDTH");
+			int height = PlayerPrefs.GetInt("_HEIGHT");
+			if (height < 240)
 			{
-				int2 = 240;
+				height = 240;
 			}
-			bool flag3 = @int < 240;
-			if (flag3)
+			if (width < 240)
 			{
-				@int = 240;
+				width = 240;
 			}
 		}
 		else
 		{
-			int int3 = PlayerPrefs.GetInt("_WIDTH");
-			int int4 = PlayerPrefs.GetInt("_HEIGHT");
-			bool flag4 = int4 < 240;
-			if (flag4)
+			int width = PlayerPrefs.GetInt("_WIDTH");
+			int height = PlayerPrefs.GetInt("_HEIGHT");
+			if (height < 240)
 			{
-				int4 = 240;
+				height = 240;
 			}
-			bool flag5 = int3 < 240;
-			if (flag5)
+			if (width < 240)
 			{
-				int3 = 240;
+				width = 240;
 			}
 			// First-run defaults are fullscreen, vsync on, AA off, AF "Forced Only" (index 1) and
 			// both volumes 1.
@@ -86,29 +81,28 @@ public class SettingsManager : MonoBehaviour
 			this.sev = 1f;
 			PlayerPrefs.SetInt("_SAF", this.saf);
 		}
-		float num = this.smv;
+		// Read first: setting ev runs sliderupdate, which reads smv back from mv.
+		float musicvolume = this.smv;
 		// Sliders show 20 times the volume: 1 gives 20 and 0.5 gives 10. sliderupdate divides by
 		// 20.
 		this.ev.value = 20f * this.sev;
-		this.mv.value = 20f * num;
+		this.mv.value = 20f * musicvolume;
 		this.us.value = PlayerPrefs.GetFloat("uiscale");
 		this.aa.text = LocalizationManager.GetTermTranslation(this.aaoptions[this.saa]);
 		this.af.text = LocalizationManager.GetTermTranslation(this.afoptions[this.saf]);
-		int num2 = 0;
-		bool flag6 = this.sfs;
-		if (flag6)
+		int fsoption = 0;
+		if (this.sfs)
 		{
-			num2 = 1;
+			fsoption = 1;
 		}
 		// A false flag picks "Disabled" and a true one picks "Enabled".
-		this.fs.text = LocalizationManager.GetTermTranslation(this.fsvsoptions[num2]);
-		int num3 = 0;
-		bool flag7 = this.svs;
-		if (flag7)
+		this.fs.text = LocalizationManager.GetTermTranslation(this.fsvsoptions[fsoption]);
+		int vsoption = 0;
+		if (this.svs)
 		{
-			num3 = 1;
+			vsoption = 1;
 		}
-		this.vs.text = LocalizationManager.GetTermTranslation(this.fsvsoptions[num3]);
+		this.vs.text = LocalizationManager.GetTermTranslation(this.fsvsoptions[vsoption]);
 		// Applies AF, AA and vsync; fullscreen is not applied here.
 		this.setsaf();
 		this.setsaa();
@@ -124,8 +118,7 @@ public class SettingsManager : MonoBehaviour
 		PlayerPrefs.SetFloat("_SEV", this.sev);
 		PlayerPrefs.SetInt("_SAA", this.saa);
 		PlayerPrefs.SetInt("_SAF", this.saf);
-		bool flag = this.sfs;
-		if (flag)
+		if (this.sfs)
 		{
 			PlayerPrefs.SetInt("_SFS", 1);
 		}
@@ -133,8 +126,7 @@ public class SettingsManager : MonoBehaviour
 		{
 			PlayerPrefs.SetInt("_SFS", 0);
 		}
-		bool flag2 = this.svs;
-		if (flag2)
+		if (this.svs)
 		{
 			PlayerPrefs.SetInt("_SVS", 1);
 		}
@@ -146,20 +138,18 @@ public class SettingsManager : MonoBehaviour
 
 	private void Start()
 	{
-		int num = PlayerPrefs.GetInt("_WIDTH");
-		int num2 = PlayerPrefs.GetInt("_HEIGHT");
+		int width = PlayerPrefs.GetInt("_WIDTH");
+		int height = PlayerPrefs.GetInt("_HEIGHT");
 		// A _WIDTH of 0 means no choice was stored, so the current screen size is shown.
-		bool flag = num == 0;
-		if (flag)
+		if (width == 0)
 		{
-			num = Screen.currentResolution.width;
-			num2 = Screen.currentResolution.height;
+			width = Screen.currentResolution.width;
+			height = Screen.currentResolution.height;
 		}
 		this.resolutions = new Resolution[6];
 		// The first-run screen size is recorded once and reused as the list base. Later runs
 		// therefore build the same list rather than scaling from whatever the screen reports then.
-		bool flag2 = PlayerPrefs.HasKey("origResx");
-		if (flag2)
+		if (PlayerPrefs.HasKey("origResx"))
 		{
 			this.resolutions[0].width = PlayerPrefs.GetInt("origResx");
 			this.resolutions[0].height = PlayerPrefs.GetInt("origResy");
@@ -174,35 +164,30 @@ public class SettingsManager : MonoBehaviour
 			this.resolutions[0].height = PlayerPrefs.GetInt("origResy");
 			this.resolutions[0].refreshRate = PlayerPrefs.GetInt("origReshz");
 		}
-		float num3 = 1f;
+		float scale = 1f;
 		// Entries 1 to 5 run from about 90% down to 50% of the base, rounded up. A 1920x1080 base
 		// ends near 960x540; rounding up may add a pixel.
 		for (int i = 1; i < 6; i++)
 		{
-			num3 -= 0.1f;
-			this.resolutions[i].height = Mathf.CeilToInt((float)this.resolutions[0].height * num3);
-			this.resolutions[i].width = Mathf.CeilToInt((float)this.resolutions[0].width * num3);
+			scale -= 0.1f;
+			this.resolutions[i].height = Mathf.CeilToInt(this.resolutions[0].height * scale);
+			this.resolutions[i].width = Mathf.CeilToInt(this.resolutions[0].width * scale);
 			this.resolutions[i].refreshRate = this.resolutions[0].refreshRate;
 		}
-		this.currentResolutionText.text = num + "x" + num2;
+		this.currentResolutionText.text = width + "x" + height;
 		for (int j = 0; j < this.resolutions.Length; j++)
 		{
-			GameObject gameObject = UnityEngine.Object.Instantiate<GameObject>(this.resButtonPrefab);
-			gameObject.GetComponentInChildren<Text>().text = string.Concat(new object[]
-			{
-				this.resolutions[j].width,
-				"x",
-				this.resolutions[j].height
-			});
+			GameObject button = Instantiate(this.resButtonPrefab);
+			button.GetComponentInChildren<Text>().text = this.resolutions[j].width + "x" + this.resolutions[j].height;
 			// A fresh copy per iteration, so each button passes its own index rather than the
 			// loop's final value.
 			int index = j;
-			gameObject.GetComponent<Button>().onClick.AddListener(delegate
+			button.GetComponent<Button>().onClick.AddListener(delegate
 			{
 				this.SetResolution(index);
 			});
 			// worldPositionStays false keeps the prefab's layout values under the UI parent.
-			gameObject.transform.SetParent(this.resolutionsPanel.transform, false);
+			button.transform.SetParent(this.resolutionsPanel.transform, false);
 		}
 	}
 
@@ -223,8 +208,7 @@ public class SettingsManager : MonoBehaviour
 
 	public void ShowResolutionOptions()
 	{
-		bool activeSelf = this.resolutionsPanelParent.activeSelf;
-		if (activeSelf)
+		if (this.resolutionsPanelParent.activeSelf)
 		{
 			this.resolutionsPanelParent.SetActive(false);
 		}
@@ -235,42 +219,39 @@ public class SettingsManager : MonoBehaviour
 	}
 
 	/// <summary>
-	/// num picks the row: 0 is AA, 1 is AF, 2 is fullscreen and 3 is vsync. Rows 2 and 3 toggle, so
+	/// row picks the row: 0 is AA, 1 is AF, 2 is fullscreen and 3 is vsync. Rows 2 and 3 toggle, so
 	/// right and left act alike there. Any other value only saves.
 	/// </summary>
-	public void goright(int num)
+	public void goright(int row)
 	{
-		int num2 = num;
-		if (num2 != 0)
+		if (row != 0)
 		{
-			if (num2 != 1)
+			if (row != 1)
 			{
-				if (num2 != 2)
+				if (row != 2)
 				{
-					if (num2 == 3)
+					if (row == 3)
 					{
 						this.svs = !this.svs;
-						int num3 = 0;
-						bool flag = this.svs;
-						if (flag)
+						int vsoption = 0;
+						if (this.svs)
 						{
-							num3 = 1;
+							vsoption = 1;
 						}
 						this.setsvs();
-						this.vs.text = LocalizationManager.GetTermTranslation(this.fsvsoptions[num3]);
+						this.vs.text = LocalizationManager.GetTermTranslation(this.fsvsoptions[vsoption]);
 					}
 				}
 				else
 				{
 					this.sfs = !this.sfs;
-					int num4 = 0;
-					bool flag2 = this.sfs;
-					if (flag2)
+					int fsoption = 0;
+					if (this.sfs)
 					{
-						num4 = 1;
+						fsoption = 1;
 					}
 					this.setsfs();
-					this.fs.text = LocalizationManager.GetTermTranslation(this.fsvsoptions[num4]);
+					this.fs.text = LocalizationManager.GetTermTranslation(this.fsvsoptions[fsoption]);
 				}
 			}
 			else
@@ -290,47 +271,43 @@ public class SettingsManager : MonoBehaviour
 		this.saveSettings();
 	}
 
-	public void goleft(int num)
+	public void goleft(int row)
 	{
-		int num2 = num;
-		if (num2 != 0)
+		if (row != 0)
 		{
-			if (num2 != 1)
+			if (row != 1)
 			{
-				if (num2 != 2)
+				if (row != 2)
 				{
-					if (num2 == 3)
+					if (row == 3)
 					{
 						this.svs = !this.svs;
-						int num3 = 0;
-						bool flag = this.svs;
-						if (flag)
+						int vsoption = 0;
+						if (this.svs)
 						{
-							num3 = 1;
+							vsoption = 1;
 						}
 						this.setsvs();
-						this.vs.text = LocalizationManager.GetTermTranslation(this.fsvsoptions[num3]);
+						this.vs.text = LocalizationManager.GetTermTranslation(this.fsvsoptions[vsoption]);
 					}
 				}
 				else
 				{
 					this.sfs = !this.sfs;
-					int num4 = 0;
-					bool flag2 = this.sfs;
-					if (flag2)
+					int fsoption = 0;
+					if (this.sfs)
 					{
-						num4 = 1;
+						fsoption = 1;
 					}
 					this.setsfs();
-					this.fs.text = LocalizationManager.GetTermTranslation(this.fsvsoptions[num4]);
+					this.fs.text = LocalizationManager.GetTermTranslation(this.fsvsoptions[fsoption]);
 				}
 			}
 			else
 			{
 				// In C# -1 % 3 is -1, so index 0 wraps to the last option.
 				this.saf = (this.saf - 1) % this.afoptions.Length;
-				bool flag3 = this.saf < 0;
-				if (flag3)
+				if (this.saf < 0)
 				{
 					this.saf = this.afoptions.Length - 1;
 				}
@@ -342,8 +319,7 @@ public class SettingsManager : MonoBehaviour
 		{
 			// Same wrap as AF: AA index 0 becomes 3.
 			this.saa = (this.saa - 1) % this.aaoptions.Length;
-			bool flag4 = this.saa < 0;
-			if (flag4)
+			if (this.saa < 0)
 			{
 				this.saa = this.aaoptions.Length - 1;
 			}
@@ -357,8 +333,7 @@ public class SettingsManager : MonoBehaviour
 	{
 		// The first slider move marks and flushes customSettings so that later OnDisable calls
 		// save everything.
-		bool flag = !PlayerPrefs.HasKey("customSettings");
-		if (flag)
+		if (!PlayerPrefs.HasKey("customSettings"))
 		{
 			PlayerPrefs.SetInt("customSettings", 1);
 			PlayerPrefs.Save();
@@ -380,12 +355,11 @@ public class SettingsManager : MonoBehaviour
 	/// </summary>
 	public void setsaf()
 	{
-		int num = this.saf;
-		if (num != 0)
+		if (this.saf != 0)
 		{
-			if (num != 1)
+			if (this.saf != 1)
 			{
-				if (num == 2)
+				if (this.saf == 2)
 				{
 					QualitySettings.anisotropicFiltering = AnisotropicFiltering.Enable;
 				}
@@ -407,14 +381,13 @@ public class SettingsManager : MonoBehaviour
 	/// </summary>
 	public void setsaa()
 	{
-		int num = this.saa;
-		if (num != 0)
+		if (this.saa != 0)
 		{
-			if (num != 1)
+			if (this.saa != 1)
 			{
-				if (num != 2)
+				if (this.saa != 2)
 				{
-					if (num == 3)
+					if (this.saa == 3)
 					{
 						QualitySettings.antiAliasing = 8;
 					}
@@ -440,15 +413,14 @@ public class SettingsManager : MonoBehaviour
 		// Saves first so the stored _SFS matches the mode about to be applied. A _WIDTH of 0 falls
 		// back to the current screen size.
 		this.saveSettings();
-		int num = PlayerPrefs.GetInt("_WIDTH");
-		int num2 = PlayerPrefs.GetInt("_HEIGHT");
-		bool flag = num == 0;
-		if (flag)
+		int width = PlayerPrefs.GetInt("_WIDTH");
+		int height = PlayerPrefs.GetInt("_HEIGHT");
+		if (width == 0)
 		{
-			num = Screen.currentResolution.width;
-			num2 = Screen.currentResolution.height;
+			width = Screen.currentResolution.width;
+			height = Screen.currentResolution.height;
 		}
-		Screen.SetResolution(num, num2, this.sfs);
+		Screen.SetResolution(width, height, this.sfs);
 	}
 
 	/// <summary>
@@ -456,8 +428,7 @@ public class SettingsManager : MonoBehaviour
 	/// </summary>
 	public void setsvs()
 	{
-		bool flag = this.svs;
-		if (flag)
+		if (this.svs)
 		{
 			QualitySettings.vSyncCount = 1;
 		}
