@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 
@@ -17,19 +18,18 @@ public class SavedGamesManager : MonoBehaviour
 			ES2.Delete("filedata.txt");
 		}
 		string[] files = ES2.GetFiles(string.Empty);
-		global::System.Collections.Generic.List<int> list = new global::System.Collections.Generic.List<int>();
+		List<int> slots = new List<int>();
 		for (int i = 0; i < files.Length; i++)
 		{
 			if (files[i].Length >= 1)
 			{
-				string text = files[i].Replace(".txt", string.Empty);
+				string filename = files[i].Replace(".txt", string.Empty);
 				try
 				{
-					int item;
-					bool flag = int.TryParse(text, out item);
-					if (flag)
+					int slot;
+					if (int.TryParse(filename, out slot))
 					{
-						list.Add(item);
+						slots.Add(slot);
 					}
 				}
 				catch (Exception)
@@ -39,64 +39,64 @@ public class SavedGamesManager : MonoBehaviour
 			}
 		}
 		// Sorts numerically, so slot 2 is listed before slot 10, unlike a string sort.
-		list.Sort();
-		int num = 0;
-		global::System.Collections.Generic.List<string> list2 = new global::System.Collections.Generic.List<string>();
-		global::System.Collections.Generic.List<string> list3 = new global::System.Collections.Generic.List<string>();
-		global::System.Collections.Generic.List<bool> list4 = new global::System.Collections.Generic.List<bool>();
-		for (int j = 0; j < list.Count; j++)
+		slots.Sort();
+		int highest = 0;
+		List<string> names = new List<string>();
+		List<string> metainfo = new List<string>();
+		List<bool> autoflags = new List<bool>();
+		for (int j = 0; j < slots.Count; j++)
 		{
 			try
 			{
 				// A slot missing any of these four tags is skipped without being renamed.
-				if (ES2.Exists(string.Concat(new object[] { list[j], ".txt?tag=", list[j], "difficulty" })) && ES2.Exists(string.Concat(new object[] { list[j], ".txt?tag=", list[j], "studioname" })) && ES2.Exists(string.Concat(new object[] { list[j], ".txt?tag=", list[j], "money" })) && ES2.Exists(string.Concat(new object[] { list[j], ".txt?tag=", list[j], "day" })))
+				if (ES2.Exists(slots[j] + ".txt?tag=" + slots[j] + "difficulty") && ES2.Exists(slots[j] + ".txt?tag=" + slots[j] + "studioname") && ES2.Exists(slots[j] + ".txt?tag=" + slots[j] + "money") && ES2.Exists(slots[j] + ".txt?tag=" + slots[j] + "day"))
 				{
-					// num ends as the highest valid slot. With slots 3 and 7 the next slot number
+					// highest ends as the highest valid slot. With slots 3 and 7 the next slot number
 					// is 8, and with none it is 1.
-					if (list[j] > num)
+					if (slots[j] > highest)
 					{
-						num = list[j];
+						highest = slots[j];
 					}
-					int num2 = ES2.Load<int>(string.Concat(new object[] { list[j], ".txt?tag=", list[j], "day" }));
-					string text2 = ES2.Load<string>(string.Concat(new object[] { list[j], ".txt?tag=", list[j], "studioname" }));
-					float num3 = ES2.Load<float>(string.Concat(new object[] { list[j], ".txt?tag=", list[j], "money" }));
-					list2.Add(list[j].ToString());
+					int day = ES2.Load<int>(slots[j] + ".txt?tag=" + slots[j] + "day");
+					string studio = ES2.Load<string>(slots[j] + ".txt?tag=" + slots[j] + "studioname");
+					float money = ES2.Load<float>(slots[j] + ".txt?tag=" + slots[j] + "money");
+					names.Add(slots[j].ToString());
 					// The calendar uses 28-day months, 12 to a year (336 days), shown as
 					// month/day/year. Day 0 gives "1/1/1" and day 365 gives "2/2/2".
-					int num4 = Mathf.FloorToInt((float)(num2 / 336)) + 1;
-					int num5 = Mathf.FloorToInt((float)(num2 / 28)) % 12 + 1;
-					int num6 = num2 % 28 + 1;
-					string text3 = string.Empty + num5 + "/" + num6 + "/" + num4;
+					int year = Mathf.FloorToInt(day / 336) + 1;
+					int month = Mathf.FloorToInt(day / 28) % 12 + 1;
+					int dayofmonth = day % 28 + 1;
+					string date = string.Empty + month + "/" + dayofmonth + "/" + year;
 					// Money is shown with two decimals and a K suffix, e.g. "$1,234.50K"; the
 					// separators follow the current culture.
-					string text4 = text2 + "\n" + text3 + " | $" + num3.ToString("N2") + "K";
-					list3.Add(text4);
+					string info = studio + "\n" + date + " | $" + money.ToString("N2") + "K";
+					metainfo.Add(info);
 					// Every rebuilt entry is marked as a manual save, losing any earlier autosave
 					// marking.
-					list4.Add(false);
+					autoflags.Add(false);
 				}
 			}
 			catch (Exception)
 			{
 				// A slot whose load throws is renamed to .badtxt. That name no longer parses as an
 				// int, so later rebuilds skip it.
-				ES2.Rename(list[j] + ".txt", list[j] + ".badtxt");
-				Debug.Log("Not a valid file " + list[j]);
+				ES2.Rename(slots[j] + ".txt", slots[j] + ".badtxt");
+				Debug.Log("Not a valid file " + slots[j]);
 			}
 		}
-		ES2.Save<string>(list2, "filedata.txt?tag=filenames");
-		ES2.Save<string>(list3, "filedata.txt?tag=filemetainfo");
-		ES2.Save<int>(num + 1, "filedata.txt?tag=saveslotnumber");
-		ES2.Save<bool>(list4, "filedata.txt?tag=autosave");
-		SavedGamesManager.filenames = list2;
-		SavedGamesManager.filemetainfo = list3;
-		SavedGamesManager.saveslotnumber = num + 1;
-		SavedGamesManager.autosave = list4;
+		ES2.Save<string>(names, "filedata.txt?tag=filenames");
+		ES2.Save<string>(metainfo, "filedata.txt?tag=filemetainfo");
+		ES2.Save<int>(highest + 1, "filedata.txt?tag=saveslotnumber");
+		ES2.Save<bool>(autoflags, "filedata.txt?tag=autosave");
+		filenames = names;
+		filemetainfo = metainfo;
+		saveslotnumber = highest + 1;
+		autosave = autoflags;
 		// Both flags are reset and flushed before the scene change.
 		PlayerPrefs.SetInt("recreateSaves", 0);
 		PlayerPrefs.SetInt("recreateSavesGO", 0);
 		PlayerPrefs.Save();
-		global::UnityEngine.SceneManagement.SceneManager.LoadScene("_MainMenu");
+		SceneManager.LoadScene("_MainMenu");
 	}
 
 	/// <summary>
@@ -107,29 +107,23 @@ public class SavedGamesManager : MonoBehaviour
 	{
 		try
 		{
-			bool flag = ES2.Exists("filedata.txt?tag=filenames");
-			if (flag)
+			if (ES2.Exists("filedata.txt?tag=filenames"))
 			{
 				// All four tags are read before any list is replaced, so the parallel lists stay the
 				// same length.
 				var names = ES2.LoadList<string>("filedata.txt?tag=filenames");
 				var metainfo = ES2.LoadList<string>("filedata.txt?tag=filemetainfo");
 				int slotnumber = ES2.Load<int>("filedata.txt?tag=saveslotnumber");
-				SavedGamesManager.autosave = ES2.LoadList<bool>("filedata.txt?tag=autosave");
-				SavedGamesManager.filenames = names;
-				SavedGamesManager.filemetainfo = metainfo;
-				SavedGamesManager.saveslotnumber = slotnumber;
+				autosave = ES2.LoadList<bool>("filedata.txt?tag=autosave");
+				filenames = names;
+				filemetainfo = metainfo;
+				saveslotnumber = slotnumber;
 			}
 		}
 		catch
 		{
 		}
-		print(string.Concat(new object[]
-		{
-			SavedGamesManager.filenames.Count,
-			" | ",
-			SavedGamesManager.filemetainfo.Count
-		}));
+		print(filenames.Count + " | " + filemetainfo.Count);
 	}
 
 	/// <summary>
@@ -138,34 +132,30 @@ public class SavedGamesManager : MonoBehaviour
 	/// </summary>
 	public static void addfile(string filename, string filemetainfoa, bool isauto)
 	{
-		SavedGamesManager.filenames.Add(filename);
-		SavedGamesManager.filemetainfo.Add(filemetainfoa);
-		SavedGamesManager.autosave.Add(isauto);
-		ES2.Save<string>(SavedGamesManager.filenames, "filedata.txt?tag=filenames");
-		ES2.Save<string>(SavedGamesManager.filemetainfo, "filedata.txt?tag=filemetainfo");
-		ES2.Save<int>(SavedGamesManager.saveslotnumber, "filedata.txt?tag=saveslotnumber");
-		ES2.Save<bool>(SavedGamesManager.autosave, "filedata.txt?tag=autosave");
-		int num = 0;
-		int num2 = 0;
-		for (int i = 0; i < SavedGamesManager.autosave.Count; i++)
+		filenames.Add(filename);
+		filemetainfo.Add(filemetainfoa);
+		autosave.Add(isauto);
+		ES2.Save<string>(filenames, "filedata.txt?tag=filenames");
+		ES2.Save<string>(filemetainfo, "filedata.txt?tag=filemetainfo");
+		ES2.Save<int>(saveslotnumber, "filedata.txt?tag=saveslotnumber");
+		ES2.Save<bool>(autosave, "filedata.txt?tag=autosave");
+		int autocount = 0;
+		for (int i = 0; i < autosave.Count; i++)
 		{
-			if (SavedGamesManager.autosave[i])
+			if (autosave[i])
 			{
-				num++;
+				autocount++;
 			}
 		}
 		// At 51 autosaves the first flagged entry is removed, leaving 50; at most one is removed
 		// per call.
-		bool flag = num > 50;
-		if (flag)
+		if (autocount > 50)
 		{
-			for (int j = 0; j < SavedGamesManager.autosave.Count; j++)
+			for (int j = 0; j < autosave.Count; j++)
 			{
-				bool flag2 = SavedGamesManager.autosave[j];
-				if (flag2)
+				if (autosave[j])
 				{
-					num2 = j;
-					SavedGamesManager.removefile(num2);
+					removefile(j);
 					j = int.MaxValue;
 					break;
 				}
@@ -179,24 +169,24 @@ public class SavedGamesManager : MonoBehaviour
 	/// </summary>
 	public static void removefile(int indexnum)
 	{
-		ES2.Delete(SavedGamesManager.filenames[indexnum] + ".txt");
-		SavedGamesManager.filenames.RemoveAt(indexnum);
-		SavedGamesManager.filemetainfo.RemoveAt(indexnum);
-		SavedGamesManager.autosave.RemoveAt(indexnum);
-		ES2.Save<string>(SavedGamesManager.filenames, "filedata.txt?tag=filenames");
-		ES2.Save<string>(SavedGamesManager.filemetainfo, "filedata.txt?tag=filemetainfo");
-		ES2.Save<bool>(SavedGamesManager.autosave, "filedata.txt?tag=autosave");
+		ES2.Delete(filenames[indexnum] + ".txt");
+		filenames.RemoveAt(indexnum);
+		filemetainfo.RemoveAt(indexnum);
+		autosave.RemoveAt(indexnum);
+		ES2.Save<string>(filenames, "filedata.txt?tag=filenames");
+		ES2.Save<string>(filemetainfo, "filedata.txt?tag=filemetainfo");
+		ES2.Save<bool>(autosave, "filedata.txt?tag=autosave");
 	}
 
 	/// <summary>
 	/// filenames, filemetainfo and autosave are parallel: entry i of each describes the same slot,
 	/// so they must stay equal in length and order.
 	/// </summary>
-	public static global::System.Collections.Generic.List<string> filenames = new global::System.Collections.Generic.List<string>();
+	public static List<string> filenames = new List<string>();
 
-	public static global::System.Collections.Generic.List<string> filemetainfo = new global::System.Collections.Generic.List<string>();
+	public static List<string> filemetainfo = new List<string>();
 
-	public static global::System.Collections.Generic.List<bool> autosave = new global::System.Collections.Generic.List<bool>();
+	public static List<bool> autosave = new List<bool>();
 
 	public static int saveslotnumber = 0;
 }
