@@ -9,8 +9,7 @@ public class SelectChangePanelHandler : MonoBehaviour
 		// Assumes the button sits two levels below its panel, three with extraparent. That panel
 		// must carry a ScrollRect.
 		this.MyParentPanel = this.gameObject.transform.parent.parent.gameObject;
-		bool extraparent = this.extraparent;
-		if (extraparent)
+		if (this.extraparent)
 		{
 			this.MyParentPanel = this.gameObject.transform.parent.parent.parent.gameObject;
 		}
@@ -21,8 +20,7 @@ public class SelectChangePanelHandler : MonoBehaviour
 		this.PanelToSwitchTo.SetActive(true);
 		// When ReturnToCurrentScrollLocation is false, the panel is scrolled to (0,0) before it is
 		// hidden.
-		bool flag = !this.ReturnToCurrentScrollLocation;
-		if (flag)
+		if (!this.ReturnToCurrentScrollLocation)
 		{
 			this.MyParentPanel.GetComponent<ScrollRect>().normalizedPosition = new Vector2(0f, 0f);
 		}

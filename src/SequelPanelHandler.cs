@@ -12,12 +12,12 @@ public class SequelPanelHandler : MonoBehaviour
 		this.headerText.text = LocalizationManager.GetTermTranslation("Select Prequel");
 		while (this.spawned.Count < this.globs.completedVideoGames.Count)
 		{
-			GameObject gameObject = UnityEngine.Object.Instantiate<GameObject>(this.template);
-			gameObject.transform.parent = this.gameObject.transform;
+			GameObject entry = Instantiate(this.template);
+			entry.transform.parent = this.gameObject.transform;
 			// Assigning transform.parent keeps world scale, so local scale is reset to 1
 			// afterwards.
-			gameObject.transform.localScale = new Vector3(1f, 1f, 1f);
-			this.spawned.Add(gameObject);
+			entry.transform.localScale = new Vector3(1f, 1f, 1f);
+			this.spawned.Add(entry);
 		}
 		// Entries are filled newest first: spawned[0] gets the last completed game. spawned must
 		// never outnumber completedVideoGames, or the index goes negative.
@@ -34,5 +34,5 @@ public class SequelPanelHandler : MonoBehaviour
 
 	public TextMeshProUGUI headerText;
 
-	public global::System.Collections.Generic.List<GameObject> spawned = new global::System.Collections.Generic.List<GameObject>();
+	public List<GameObject> spawned = new List<GameObject>();
 }

@@ -4,34 +4,30 @@ public class SetResolution : MonoBehaviour
 {
 	private void OnEnable()
 	{
-		bool flag = PlayerPrefs.HasKey("_WIDTH");
-		if (flag)
+		if (PlayerPrefs.HasKey("_WIDTH"))
 		{
-			Resolution currentResolution = default(Resolution);
-			currentResolution.width = PlayerPrefs.GetInt("_WIDTH");
-			currentResolution.height = PlayerPrefs.GetInt("_HEIGHT");
-			currentResolution.refreshRate = PlayerPrefs.GetInt("origReshz");
+			Resolution storedResolution = default(Resolution);
+			storedResolution.width = PlayerPrefs.GetInt("_WIDTH");
+			storedResolution.height = PlayerPrefs.GetInt("_HEIGHT");
+			storedResolution.refreshRate = PlayerPrefs.GetInt("origReshz");
 			// Only width is compared; a change in height alone does nothing.
-			bool flag2 = Screen.currentResolution.width != currentResolution.width;
-			if (flag2)
+			if (Screen.currentResolution.width != storedResolution.width)
 			{
 				// On Android _SFS is forced to 1 before it is read, so Android always goes
 				// fullscreen.
-				bool flag3 = Application.platform == RuntimePlatform.Android;
-				if (flag3)
+				if (Application.platform == RuntimePlatform.Android)
 				{
 					PlayerPrefs.SetInt("_SFS", 1);
 				}
 				// The game goes windowed only when _SFS exists and is 0; a missing key means
 				// fullscreen.
-				bool flag4 = PlayerPrefs.GetInt("_SFS") == 0 && PlayerPrefs.HasKey("_SFS");
-				if (flag4)
+				if (PlayerPrefs.GetInt("_SFS") == 0 && PlayerPrefs.HasKey("_SFS"))
 				{
-					Screen.SetResolution(currentResolution.width, currentResolution.height, false);
+					Screen.SetResolution(storedResolution.width, storedResolution.height, false);
 				}
 				else
 				{
-					Screen.SetResolution(currentResolution.width, currentResolution.height, true);
+					Screen.SetResolution(storedResolution.width, storedResolution.height, true);
 				}
 			}
 		}

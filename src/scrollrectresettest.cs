@@ -6,8 +6,8 @@ public class scrollrectresettest : MonoBehaviour
 {
 	private void Start()
 	{
-		base.gameObject.GetComponent<ScrollRect>().horizontalNormalizedPosition = 1f;
-		base.gameObject.GetComponent<ScrollRect>().verticalNormalizedPosition = 1f;
+		gameObject.GetComponent<ScrollRect>().horizontalNormalizedPosition = 1f;
+		gameObject.GetComponent<ScrollRect>().verticalNormalizedPosition = 1f;
 	}
 
 	/// <summary>
@@ -15,8 +15,8 @@ public class scrollrectresettest : MonoBehaviour
 	/// </summary>
 	private void OnEnable()
 	{
-		base.gameObject.GetComponent<ScrollRect>().horizontalNormalizedPosition = 1f;
-		base.gameObject.GetComponent<ScrollRect>().verticalNormalizedPosition = 1f;
+		gameObject.GetComponent<ScrollRect>().horizontalNormalizedPosition = 1f;
+		gameObject.GetComponent<ScrollRect>().verticalNormalizedPosition = 1f;
 	}
 
 	private void Update()

@@ -9,7 +9,7 @@ public class setui : MonoBehaviour
 	/// </summary>
 	public void setwait()
 	{
-		base.Invoke("set", 0.35f);
+		Invoke("set", 0.35f);
 	}
 
 	/// <summary>
@@ -24,8 +24,7 @@ public class setui : MonoBehaviour
 	public void set()
 	{
 		print(PlayerPrefs.GetFloat("uiscale"));
-		bool flag = PlayerPrefs.HasKey("uiscale");
-		if (flag)
+		if (PlayerPrefs.HasKey("uiscale"))
 		{
 			this.can2.matchWidthOrHeight = PlayerPrefs.GetFloat("uiscale");
 		}
