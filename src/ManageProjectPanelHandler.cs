@@ -181,9 +181,9 @@ public class ManageProjectPanelHandler : MonoBehaviour {
 		// projnum is team × 3 + slot. So 0, 3 and 6 are the current projects of teams 1 to 3, and
 		// 5 is team 2's second queued project.
 		Project p = new Project ();
-		Project[] asp = ProjectManager.me.team1Queue.ToArray ();
-		Project[] aap = ProjectManager.me.team2Queue.ToArray ();
-		Project[] ahp = ProjectManager.me.team3Queue.ToArray ();
+		Project[] queue1 = ProjectManager.me.team1Queue.ToArray ();
+		Project[] queue2 = ProjectManager.me.team2Queue.ToArray ();
+		Project[] queue3 = ProjectManager.me.team3Queue.ToArray ();
 		print (projnum);
 		switch (projnum) {
 		// Current projects are flagged primary; queued ones are flagged not primary.
@@ -192,8 +192,8 @@ public class ManageProjectPanelHandler : MonoBehaviour {
 			p = ProjectManager.me.teamProjects [0];
 			break;
 		case 1: 
-			if (asp.Length >= 1) {
-				p = asp [0];
+			if (queue1.Length >= 1) {
+				p = queue1 [0];
 			} else {
 				// If the queue no longer holds this slot, the panel is redrawn and stays open
 				// instead.
@@ -203,8 +203,8 @@ public class ManageProjectPanelHandler : MonoBehaviour {
 			AboutProjPanel.transform.GetChild (0).GetChild (1).GetComponent<AboutProjectTemplateHandler> ().isnotprimary = true;
 			break;
 		case 2: 
-			if (asp.Length >= 2) {
-				p = asp [1];
+			if (queue1.Length >= 2) {
+				p = queue1 [1];
 			} else {
 				Reset ();
 				return;
@@ -216,8 +216,8 @@ public class ManageProjectPanelHandler : MonoBehaviour {
 			p = ProjectManager.me.teamProjects [1];
 			break;
 		case 4: 
-			if (aap.Length >= 1) {
-				p = aap [0];
+			if (queue2.Length >= 1) {
+				p = queue2 [0];
 			} else {
 				Reset ();
 				return;
@@ -225,8 +225,8 @@ public class ManageProjectPanelHandler : MonoBehaviour {
 			AboutProjPanel.transform.GetChild (0).GetChild (1).GetComponent<AboutProjectTemplateHandler> ().isnotprimary = true;
 			break;
 		case 5: 
-			if (aap.Length >= 2) {
-				p = aap [1];
+			if (queue2.Length >= 2) {
+				p = queue2 [1];
 			} else {
 				Reset ();
 				return;
@@ -238,8 +238,8 @@ public class ManageProjectPanelHandler : MonoBehaviour {
 			p = ProjectManager.me.teamProjects [2];
 			break;
 		case 7: 
-			if (ahp.Length >= 1) {
-				p = ahp [0];
+			if (queue3.Length >= 1) {
+				p = queue3 [0];
 			} else {
 				Reset ();
 				return;
@@ -247,8 +247,8 @@ public class ManageProjectPanelHandler : MonoBehaviour {
 			AboutProjPanel.transform.GetChild (0).GetChild (1).GetComponent<AboutProjectTemplateHandler> ().isnotprimary = true;
 			break;
 		case 8: 
-			if (ahp.Length >= 2) {
-				p = ahp [1];
+			if (queue3.Length >= 2) {
+				p = queue3 [1];
 			} else {
 				Reset ();
 				return;

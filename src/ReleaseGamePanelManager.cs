@@ -84,7 +84,7 @@ public class ReleaseGamePanelManager : MonoBehaviour
         transferproj();
 
         headertext.text = WIPGame.name;
-        pricepoint.value = (float)WIPGame.priceRange;
+        pricepoint.value = WIPGame.priceRange;
         // Only releasestatus 1 shows the name field; a failure here just hides it.
         try
         {

@@ -52,13 +52,13 @@ public class TopBarManager : MonoBehaviour
 		ProjectManager.me.checkdate();
 		// Calendar is 1-based. For example, day 400 gives year 2 (400/336+1), month 3 (400/28=14,
 		// 14%12+1) and day 9 (400%28+1).
-		int temptwo = Mathf.FloorToInt(globs.day / 336) + 1;
+		int tempyear = Mathf.FloorToInt(globs.day / 336) + 1;
 
 		int tempmonth = Mathf.FloorToInt(globs.day / 28) % 12 + 1;
 
 		int tempday = globs.day % 28 + 1;
 
-		Date.text = "<size=15>M</size>" + tempmonth + " <size=15>D</size>" + tempday + " <size=15>Y</size>" + temptwo;
+		Date.text = "<size=15>M</size>" + tempmonth + " <size=15>D</size>" + tempday + " <size=15>Y</size>" + tempyear;
 
 		// While the tutorial holds the game, the date is still redrawn but the day never advances.
 		if (tutorialManager.stopall)

@@ -17,7 +17,7 @@ public class trainTeamPanelHandler : MonoBehaviour
 	private int selectedMethod = -1;
 	private float cost;
 	public Button startTrainingButton;
-	private int[] t = new int[3];
+	private int[] teamsize = new int[3];
 	private float[] trainCost = { 12, 28, 64 };
 	private int[] daysToDo = { 7, 14, 28 };
 	public float[] trainmods = new float[] { .05f, .09f, .19f };
@@ -31,18 +31,18 @@ public class trainTeamPanelHandler : MonoBehaviour
 		selectedMethod = -1;
 		selectedStat = -1;
 		startTrainingButton.interactable = false;
-		t[0] = 0;
-		t[1] = 0;
-		t[2] = 0;
+		teamsize[0] = 0;
+		teamsize[1] = 0;
+		teamsize[2] = 0;
 		for (int i = 0; i < globs.EmployeeData.Count; i++)
 		{
 			// An away member subtracts 10000, so any team with someone away becomes non-positive
 			// and its button is hidden.
-			t[globs.EmployeeData[i].team]++;
+			teamsize[globs.EmployeeData[i].team]++;
 			if (globs.EmployeeData[i].isaway)
 			{
-				// Assumes team values are 0 to 2, since t has 3 slots.
-				t[globs.EmployeeData[i].team] = t[globs.EmployeeData[i].team] - 10000;
+				// Assumes team values are 0 to 2, since teamsize has 3 slots.
+				teamsize[globs.EmployeeData[i].team] = teamsize[globs.EmployeeData[i].team] - 10000;
 			}
 		}
 
@@ -59,7 +59,7 @@ public class trainTeamPanelHandler : MonoBehaviour
 		{
 			teambuttons[i].interactable = true;
 
-			if (t[i] <= 0)
+			if (teamsize[i] <= 0)
 			{
 				teambuttons[i].gameObject.SetActive(false);
 			}
@@ -91,11 +91,10 @@ public class trainTeamPanelHandler : MonoBehaviour
 						break;
 				}
 				myText.text += " | ";
-				int templong = 0;
 				// A team's price is its head count times the per-employee price. For example, 5
 				// people at University cost 5*64 = 320.
-				templong = Mathf.FloorToInt(t[selectedTeam] * trainCost[i]);
-				myText.text += I2.Loc.LocalizationManager.GetTermTranslation("Cost") + ": $" + templong.ToString("N2") + "K";
+				int teamprice = Mathf.FloorToInt(teamsize[selectedTeam] * trainCost[i]);
+				myText.text += I2.Loc.LocalizationManager.GetTermTranslation("Cost") + ": $" + teamprice.ToString("N2") + "K";
 			}
 		}
 		else
@@ -120,8 +119,8 @@ public class trainTeamPanelHandler : MonoBehaviour
 			}
 		}
 
-		if (selectedMethod >= 0 && selectedTeam >= 0 && t[selectedTeam] > 0)
-			cost = trainCost[selectedMethod] * t[selectedTeam];
+		if (selectedMethod >= 0 && selectedTeam >= 0 && teamsize[selectedTeam] > 0)
+			cost = trainCost[selectedMethod] * teamsize[selectedTeam];
 
 
 
@@ -170,19 +169,19 @@ public class trainTeamPanelHandler : MonoBehaviour
 
 	public void startTraining()
 	{
-		// Charges the cost last computed in Update. daystowtrain mirrors daysToDo.
+		// Charges the cost last computed in Update.
 		globs.expenseothertype(cost, 2);
 		int daystowtrain = 0;
 		switch (selectedMethod)
 		{
 			case 0:
-				daystowtrain = 7;
+				daystowtrain = daysToDo[0];
 				break;
 			case 1:
-				daystowtrain = 14;
+				daystowtrain = daysToDo[1];
 				break;
 			case 2:
-				daystowtrain = 28;
+				daystowtrain = daysToDo[2];
 				break;
 		}
 		for (int i = 0; i < globs.EmployeeData.Count; i++)
