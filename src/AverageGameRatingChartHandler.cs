@@ -29,20 +29,20 @@ public class AverageGameRatingChartHandler : MonoBehaviour {
 		if (globs.completedVideoGames.Count > 0) {
 			grph.gameObject.SetActive (true);
 			grph.Init ();
-			int num = 2;
+			int years = 2;
 			// A year is 336 days. There are always at least two points; from year 2 on, one per
-			// elapsed year plus one, capped at 26. E.g. day 1000 is year 2, so num is 3.
-			if (Mathf.FloorToInt (globs.day / 336) >= num) {
-				num = 1 +  Mathf.Min (25,Mathf.FloorToInt (globs.day / 336));
+			// elapsed year plus one, capped at 26. E.g. day 1000 is year 2, so years is 3.
+			if (Mathf.FloorToInt (globs.day / 336) >= years) {
+				years = 1 +  Mathf.Min (25,Mathf.FloorToInt (globs.day / 336));
 			}
 			int offset = 0;
-			grph.xAxis.AxisNumTicks = num;
+			grph.xAxis.AxisNumTicks = years;
 			// Past year 25 the window slides: day 10080 is year 30, offset 5, labels Y6 to Y31.
 			if (Mathf.FloorToInt (globs.day / 336) > 25) {
 				offset = Mathf.FloorToInt (globs.day / 336) - 25;
 			}
-			WMG_List<Vector2> wordlist = new WMG_List<Vector2> ();
-			for (int i = 0; i < num; i++) {
+			WMG_List<Vector2> points = new WMG_List<Vector2> ();
+			for (int i = 0; i < years; i++) {
 				
 				///start year details
 				float totalscore = 0f;
@@ -67,12 +67,12 @@ public class AverageGameRatingChartHandler : MonoBehaviour {
 			
 			
 				//use parameters to determine how the line should show
-				wordlist.Add (new Vector2 ((i + 1), averagescore));
+				points.Add (new Vector2 ((i + 1), averagescore));
 			}
-			ser [0].pointValues.SetList (wordlist);
+			ser [0].pointValues.SetList (points);
 	
 			WMG_List<string> axislabels = new WMG_List<string> ();
-			for (int i = 0; i < num; i++) {
+			for (int i = 0; i < years; i++) {
 				axislabels.Add ("Y" + (offset + i + 1));
 			}
 			// Set series and axis labels

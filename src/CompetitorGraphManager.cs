@@ -14,63 +14,63 @@ public class CompetitorGraphManager : MonoBehaviour
 		grph.Init ();
 		// Shows at least two years and at most the latest 20 from com1. E.g. 25 entries give
 		// offset 5, labels Y6 to Y25.
-		int num = 2;
-		if (globs.com1.Count > num) {
-			num =  Mathf.Min (20,globs.com1.Count);
+		int years = 2;
+		if (globs.com1.Count > years) {
+			years =  Mathf.Min (20,globs.com1.Count);
 		}
 		int offset = 0;
-		grph.xAxis.AxisNumTicks = num;
+		grph.xAxis.AxisNumTicks = years;
 		if (globs.com1.Count >20) {
 			offset = globs.com1.Count - 20;
 		}
-		WMG_List<Vector2> wordlist = new WMG_List<Vector2>();
-		WMG_List<Vector2> wordlist2 = new WMG_List<Vector2>();
-		WMG_List<Vector2> wordlist3 = new WMG_List<Vector2>();
-		WMG_List<Vector2> wordlist4 = new WMG_List<Vector2>();
-		WMG_List<Vector2> wordlist5 = new WMG_List<Vector2>();
-		WMG_List<Vector2> wordlist6 = new WMG_List<Vector2>();
-		WMG_List<Vector2> wordlist7 = new WMG_List<Vector2>();
-		WMG_List<Vector2> wordlist8 = new WMG_List<Vector2>();
+		WMG_List<Vector2> points = new WMG_List<Vector2>();
+		WMG_List<Vector2> points2 = new WMG_List<Vector2>();
+		WMG_List<Vector2> points3 = new WMG_List<Vector2>();
+		WMG_List<Vector2> points4 = new WMG_List<Vector2>();
+		WMG_List<Vector2> points5 = new WMG_List<Vector2>();
+		WMG_List<Vector2> points6 = new WMG_List<Vector2>();
+		WMG_List<Vector2> points7 = new WMG_List<Vector2>();
+		WMG_List<Vector2> points8 = new WMG_List<Vector2>();
 
-		for (int i = 0; i < num; i++) {
+		for (int i = 0; i < years; i++) {
 
 			// Only com1's length is checked; com2 to com7 and me1 must be at least as long.
 			if(globs.com1.Count>i+offset)
 			{
-				wordlist.Add(new Vector2 ((i + 1), globs.com1[i+offset]));
-				wordlist2.Add(new Vector2 ((i + 1), globs.com2[i+offset]));
-				wordlist3.Add(new Vector2 ((i + 1), globs.com3[i+offset]));
-				wordlist4.Add(new Vector2 ((i + 1), globs.com4[i+offset]));
-				wordlist5.Add(new Vector2 ((i + 1), globs.com5[i+offset]));
-				wordlist6.Add(new Vector2 ((i + 1), globs.com6[i+offset]));
-				wordlist7.Add(new Vector2 ((i + 1), globs.com7[i+offset]));
-				wordlist8.Add(new Vector2 ((i + 1), globs.me1[i+offset]));
+				points.Add(new Vector2 ((i + 1), globs.com1[i+offset]));
+				points2.Add(new Vector2 ((i + 1), globs.com2[i+offset]));
+				points3.Add(new Vector2 ((i + 1), globs.com3[i+offset]));
+				points4.Add(new Vector2 ((i + 1), globs.com4[i+offset]));
+				points5.Add(new Vector2 ((i + 1), globs.com5[i+offset]));
+				points6.Add(new Vector2 ((i + 1), globs.com6[i+offset]));
+				points7.Add(new Vector2 ((i + 1), globs.com7[i+offset]));
+				points8.Add(new Vector2 ((i + 1), globs.me1[i+offset]));
 			}
 			else
 			{
 				// Years with no data plot as zero, e.g. a single recorded year still draws two
 				// points.
-				wordlist.Add(new Vector2 ((i + 1), 0));
-				wordlist2.Add(new Vector2 ((i + 1), 0));
-				wordlist3.Add(new Vector2 ((i + 1), 0));
-				wordlist4.Add(new Vector2 ((i + 1), 0));
-				wordlist5.Add(new Vector2 ((i + 1), 0));
-				wordlist6.Add(new Vector2 ((i + 1), 0));
-				wordlist7.Add(new Vector2 ((i + 1), 0));
-				wordlist8.Add(new Vector2 ((i + 1), 0));
+				points.Add(new Vector2 ((i + 1), 0));
+				points2.Add(new Vector2 ((i + 1), 0));
+				points3.Add(new Vector2 ((i + 1), 0));
+				points4.Add(new Vector2 ((i + 1), 0));
+				points5.Add(new Vector2 ((i + 1), 0));
+				points6.Add(new Vector2 ((i + 1), 0));
+				points7.Add(new Vector2 ((i + 1), 0));
+				points8.Add(new Vector2 ((i + 1), 0));
 			}
 		}
-		ser [0].pointValues.SetList (wordlist);
-		ser [1].pointValues.SetList (wordlist2);
-		ser [2].pointValues.SetList (wordlist3);
-		ser [3].pointValues.SetList (wordlist4);
-		ser [4].pointValues.SetList (wordlist5);
-		ser [5].pointValues.SetList (wordlist6);
-		ser [6].pointValues.SetList (wordlist7);
-		ser [7].pointValues.SetList (wordlist8);
+		ser [0].pointValues.SetList (points);
+		ser [1].pointValues.SetList (points2);
+		ser [2].pointValues.SetList (points3);
+		ser [3].pointValues.SetList (points4);
+		ser [4].pointValues.SetList (points5);
+		ser [5].pointValues.SetList (points6);
+		ser [6].pointValues.SetList (points7);
+		ser [7].pointValues.SetList (points8);
 
 		WMG_List<string> axislabels = new WMG_List<string> ();
-		for (int i = 0; i < num; i++) {
+		for (int i = 0; i < years; i++) {
 			axislabels.Add ("Y"+(offset+i+1));
 		}
 		string[,] names = CSV.LoadCsv ("Competitors", 0);
@@ -92,23 +92,22 @@ public class CompetitorGraphManager : MonoBehaviour
 
 		// Make the graph update with the new values
 		grph.Refresh ();
-		WMG_List<string> temp = new WMG_List<string> ();
-		temp = grph.yAxis.axisLabels;
-		for (int i = 0; i < temp.Count; i++) {
-			float tempp;
-			float.TryParse (temp [i], out tempp);
-			if (tempp < 0) {
+		WMG_List<string> labels = grph.yAxis.axisLabels;
+		for (int i = 0; i < labels.Count; i++) {
+			float value;
+			float.TryParse (labels [i], out value);
+			if (value < 0) {
 				// Negative values show as -$1,234K rather than $-1234K; N0 adds digit grouping.
-				temp[i] = "-$" + (-tempp).ToString ("N0") + "K";
+				labels[i] = "-$" + (-value).ToString ("N0") + "K";
 			} else {
-				temp[i] = "$" + temp [i] + "K";
+				labels[i] = "$" + labels [i] + "K";
 			}
 		}
 		grph.yAxis.MinAutoGrow = false;
 		grph.yAxis.MinAutoShrink = false;
 		grph.yAxis.MaxAutoGrow = false;
 		grph.yAxis.MaxAutoShrink = false;
-		grph.yAxis.axisLabels = temp;
+		grph.yAxis.axisLabels = labels;
 		grph.yAxis.SetLabelsUsingMaxMin = false;
 		grph.Refresh();
 	}
