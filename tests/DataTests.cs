@@ -4,7 +4,7 @@ using System.Linq;
 using Xunit;
 
 /// <summary>
-/// The game's data (issue 7): the Resources tables behind staticglobs, the hardware market and
+/// The game's data: the Resources tables behind staticglobs, the hardware market and
 /// the competitors of a new company.
 /// </summary>
 public class DataTests

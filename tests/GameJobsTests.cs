@@ -7,7 +7,7 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
-/// The game scene's own jobs (issue 6, part A) played through the host: navigation, the day
+/// The game scene's own jobs played through the host: navigation, the day
 /// clock, speed, notices, research, awards, charts, achievements, localized labels, bug report.
 /// </summary>
 public class GameJobsTests

@@ -4,7 +4,7 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
-/// The main menu's jobs (issue 3) played through the host: new company, save, list, load,
+/// The main menu's jobs played through the host: new company, save, list, load,
 /// delete, rebuild the index, settings kept across runs.
 /// </summary>
 public class MenuTests

@@ -5,7 +5,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Issue 5's panels played through the host: stat shares, sequel list, about panel, the three
+/// The game's panels played through the host: stat shares, sequel list, about panel, the three
 /// releases and their reviews, a tech level 0 game.
 /// </summary>
 public class PanelsTests

@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The game's systems (issue 4) played through the host: money, loans, projects, sales, the
+/// The game's systems played through the host: money, loans, projects, sales, the
 /// bankrupt panel, and a loaded game's queues.
 /// </summary>
 public class SystemsTests
