@@ -79,26 +79,26 @@ public class FirstTimePrep
 		
 		globs.difficulty = diff;
 		
-		EmployeeData data1 = new EmployeeData ();
-		data1.name = playername;
+		EmployeeData boss = new EmployeeData ();
+		boss.name = playername;
 		
-		data1.stats [0] = 0.25f;
-		data1.stats [1] = 0.25f;
-		data1.stats [2] = 0.25f;
-		data1.stats [3] = 0.25f;
+		boss.stats [0] = 0.25f;
+		boss.stats [1] = 0.25f;
+		boss.stats [2] = 0.25f;
+		boss.stats [3] = 0.25f;
 		
-		data1.team = 0;
-		data1.isBoss = true;
-		data1.isLeader = true;
-		data1.pic = spr;
-		data1.characterModel = charmodel;
-		data1.location = 0;
-		data1.chair = 0;
-		  data1.salary = 1;
-		data1.ID = 1;
-		data1.UID = Random.Range (-2147483647, 2147483647);
+		boss.team = 0;
+		boss.isBoss = true;
+		boss.isLeader = true;
+		boss.pic = spr;
+		boss.characterModel = charmodel;
+		boss.location = 0;
+		boss.chair = 0;
+		  boss.salary = 1;
+		boss.ID = 1;
+		boss.UID = Random.Range (-2147483647, 2147483647);
 		globs.Locations [0].EmpUID [0] = 1;
-		globs.EmployeeData.Add (data1);
+		globs.EmployeeData.Add (boss);
 		// Day is set to 1 only after setup; quarter 0 still covers it.
 		globs.day = 1;
 	

@@ -25,13 +25,12 @@ public class _OnlineHandler : MonoBehaviour
     static string[] androidAch = new string[]{ "YOUR_ACHIEVEMENT_ID_1", "YOUR_ACHIEVEMENT_ID_2", "YOUR_ACHIEVEMENT_ID_3", "YOUR_ACHIEVEMENT_ID_4", "YOUR_ACHIEVEMENT_ID_5" };
     public static void logAchievement(int num)
     {
-        string type;
-        type = string.Empty;
+        string achievementid;
         // The iOS ID is overwritten straight away, so only the Android ID reaches the game
         // service.
-        type = iosAch[num];
-        type = androidAch[num];
-        OnlineManager.SetAchievementToComplete(type);
+        achievementid = iosAch[num];
+        achievementid = androidAch[num];
+        OnlineManager.SetAchievementToComplete(achievementid);
     }
     public static void showAchievements()
     {
