@@ -39,27 +39,25 @@ public class WMG_Axis_Graph : MonoBehaviour
 	public void Refresh()
 	{
 		if (!yAxis.SetLabelsUsingMaxMin) return;
-		bool auto = yAxis.MinAutoGrow || yAxis.MinAutoShrink || yAxis.MaxAutoGrow || yAxis.MaxAutoShrink;
-		bool any = false;
-		float min = 0f, max = 0f;
-		foreach (WMG_Series s in lineSeries)
-			foreach (Vector2 p in s.pointValues)
-			{
-				if (!any || p.y < min) min = p.y;
-				if (!any || p.y > max) max = p.y;
-				any = true;
-			}
-		if (auto && !any) return;
-		if (auto)
+		if (yAxis.MinAutoGrow || yAxis.MinAutoShrink || yAxis.MaxAutoGrow || yAxis.MaxAutoShrink)
 		{
+			bool any = false;
+			float min = 0f, max = 0f;
+			foreach (WMG_Series s in lineSeries)
+				foreach (Vector2 p in s.pointValues)
+				{
+					if (!any || p.y < min) min = p.y;
+					if (!any || p.y > max) max = p.y;
+					any = true;
+				}
+			if (!any) return;
 			yAxis.AxisMinValue = min;
 			yAxis.AxisMaxValue = max;
 		}
-		min = yAxis.AxisMinValue;
-		max = yAxis.AxisMaxValue;
+		float lo = yAxis.AxisMinValue, hi = yAxis.AxisMaxValue;
 		yAxis.axisLabels.Clear();
 		int n = yAxis.AxisNumTicks;
 		for (int i = 0; i < n; i++)
-			yAxis.axisLabels.Add((n > 1 ? min + (max - min) * i / (n - 1) : min).ToString("#,0.##"));
+			yAxis.axisLabels.Add((n > 1 ? lo + (hi - lo) * i / (n - 1) : lo).ToString("#,0.##"));
 	}
 }
